@@ -599,13 +599,13 @@ namespace Interop.Office.Core
             {
                 case 1: //按中心距
                     {
-                        if (!Type)
+                        if (Type)
                         {
                             M = aDefine.GetArr(aGmodGear.Mw, (2 * Aw * Math.Cos(G1.beta)) / (43 + 14 * i));
                         }
                         else
                         {
-                            M = aDefine.GetArr(aGmodGear.Mw, (2 * Aw * Math.Cos(G1.beta)) / 25 * (i - 1));
+                            M = aDefine.GetArr(aGmodGear.Mw, (2 * Aw * Math.Cos(G1.beta)) / (25 * (i - 1)));
                         }
                         if (Type)
                         {
@@ -619,15 +619,17 @@ namespace Interop.Office.Core
                         }
                         if (b_XorB)
                         {
+                            m_Atw = Math.Acos(M * (Type ? Z1 + Z2 : Z2 - Z1) * Math.Cos(G1.alf_t) / (2 * Aw * Math.Cos(G1.beta)));
                             if (Type)
                             {
-                                X = (aDefine.Inv(Atw) - aDefine.Inv(G1.alf_t)) * (Z1 + Z2) / (2 * Math.Tan(G1.alf));
+                                X = (aDefine.Inv(m_Atw) - aDefine.Inv(G1.alf_t)) * (Z1 + Z2) / (2 * Math.Tan(G1.alf));
                                 X = Math.Round(X, 4);
                             }
                             else
                             {
-                                X = (aDefine.Inv(Atw) - aDefine.Inv(G1.alf_t)) * (Z1 - Z2) / (2 * Math.Tan(G1.alf));
+                                X = (aDefine.Inv(m_Atw) - aDefine.Inv(G1.alf_t)) * (Z2 - Z1) / (2 * Math.Tan(G1.alf));
                             }
+                            CalX();
                         }
                     }
                     break;
@@ -646,7 +648,7 @@ namespace Interop.Office.Core
                         }
                         if (b_XorB)
                         {
-                            m_Atw = Math.Acos(M * (Z1 + Z2) * Math.Cos(G1.alf_t) / (2 * Aw * Math.Cos(G1.beta)));
+                            m_Atw = Math.Acos(M * (Type ? Z1 + Z2 : Z2 - Z1) * Math.Cos(G1.alf_t) / (2 * Aw * Math.Cos(G1.beta)));
                             if (Type)
                             {
                                 X = (aDefine.Inv(m_Atw) - aDefine.Inv(G1.alf_t)) * (Z1 + Z2) / (2 * Math.Tan(G1.alf));
@@ -654,7 +656,7 @@ namespace Interop.Office.Core
                             }
                             else
                             {
-                                X = (aDefine.Inv(m_Atw) - aDefine.Inv(G1.alf_t)) * (Z1 - Z2) / (2 * Math.Tan(G1.alf));
+                                X = (aDefine.Inv(m_Atw) - aDefine.Inv(G1.alf_t)) * (Z2 - Z1) / (2 * Math.Tan(G1.alf));
                             }
                             CalX();
                         }

@@ -13,6 +13,7 @@ namespace GearDesign
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.ThreadException += (s, e) => Interop.Office.Core.StringOperate.Alert(e.Exception.Message);
             Application.Run(new Interop.Office.Core.frmMain());
         }
     }

@@ -73,6 +73,7 @@ namespace Interop.Office.Core
             {
                 return;
             }
+            this.dgvMain.DataSource = null;
             this.dgvMain.Columns.Clear();
             if (Title.IndexOf('[') != -1)
             {
@@ -527,6 +528,7 @@ namespace Interop.Office.Core
             if(this.dgvMain.Columns.Contains("ID20"))
             {
                 db.Excute("alter table [" + tbName + "] drop column [ID20]");
+                Refresh2();
             }
 
 
@@ -596,24 +598,32 @@ namespace Interop.Office.Core
 
             if (sf.ShowDialog() == DialogResult.OK)
             {
-                string fileNameandPath = sf.FileName;
-
-                backMethod bm1 = new backMethod();
-                System.Data.DataTable tb = db.DBTable("select * from [" + this.tbName + "]");
-                if (sf.FileName.ToLower().EndsWith(".xml"))
-                {
-                    System.Data.DataSet ds1 = new System.Data.DataSet();
-                    ds1.Tables.Add(tb);
-                    ds1.WriteXml(sf.FileName, System.Data.XmlWriteMode.IgnoreSchema);
-                    return;
-                }
-
-                string ss = bm1.ChangeTBToString(tb);
-                bm1.WriteTextFileCreate(sf.FileName, ss, Encoding.UTF8);
+                SaveTable(sf.FileName);
             }
 
 
 
+        }
+
+        /// <summary>
+        /// 备份表到文件(.xml 或 .dat)
+        /// </summary>
+        internal void SaveTable(string fileName)
+        {
+            string fileNameandPath = fileName;
+
+            backMethod bm1 = new backMethod();
+            System.Data.DataTable tb = db.DBTable("select * from [" + this.tbName + "]");
+            if (fileName.ToLower().EndsWith(".xml"))
+            {
+                System.Data.DataSet ds1 = new System.Data.DataSet();
+                ds1.Tables.Add(tb);
+                ds1.WriteXml(fileName, System.Data.XmlWriteMode.IgnoreSchema);
+                return;
+            }
+
+            string ss = bm1.ChangeTBToString(tb);
+            bm1.WriteTextFileCreate(fileName, ss, Encoding.UTF8);
         }
 
         private void btnLoadTable_Click(object sender, EventArgs e)
@@ -636,45 +646,53 @@ namespace Interop.Office.Core
                 }
 
 
-                string result1 = "";
-                backMethod bm1 = new backMethod();
-                foreach (string fn1 in fns)
-                {
-
-                    string tbname1 = fn1.Remove(fn1.LastIndexOf('.'));
-                    tbname1 = tbname1.Substring(tbname1.LastIndexOf('\\') + 1);
-
-                    bool bComplete = false;
-                    System.Data.DataTable tb = bm1.readDatFileToTB(fn1, ref bComplete);
-
-                    int intInsertedTimes = db.CreateTable(tb, tbname1);
-                    string[] arrLens = { "150", "100", "50", "20" };
-                    foreach (System.Data.DataColumn col in tb.Columns)
-                    {
-                        if (col.DataType == typeof(string))
-                        {
-                            foreach (string len in arrLens)
-                            {
-                                try
-                                {
-                                    db.Excute("alter table [" + tbname1 + "] alter column [" + col.ColumnName + "] varchar(" + len + ") null");
-                                }
-                                catch
-                                {
-                                    break;
-                                }
-                            }
-                        }
-                    }
-                    result1 += "【" + tbname1 + "】成功插入：" + intInsertedTimes + " 行数据！" + Environment.NewLine;
-                }
-                StringOperate.Alert(result1);
+                StringOperate.Alert(LoadTables(fns));
             }
 
         }
 
 
 
+
+        /// <summary>
+        /// 从 .dat 文件还原表, 表名为文件名
+        /// </summary>
+        internal string LoadTables(string[] fns)
+        {
+            string result1 = "";
+            backMethod bm1 = new backMethod();
+            foreach (string fn1 in fns)
+            {
+
+                string tbname1 = fn1.Remove(fn1.LastIndexOf('.'));
+                tbname1 = tbname1.Substring(tbname1.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+
+                bool bComplete = false;
+                System.Data.DataTable tb = bm1.readDatFileToTB(fn1, ref bComplete);
+
+                int intInsertedTimes = db.CreateTable(tb, tbname1);
+                string[] arrLens = { "150", "100", "50", "20" };
+                foreach (System.Data.DataColumn col in tb.Columns)
+                {
+                    if (col.DataType == typeof(string))
+                    {
+                        foreach (string len in arrLens)
+                        {
+                            try
+                            {
+                                db.Excute("alter table [" + tbname1 + "] alter column [" + col.ColumnName + "] varchar(" + len + ") null");
+                            }
+                            catch
+                            {
+                                break;
+                            }
+                        }
+                    }
+                }
+                result1 += "【" + tbname1 + "】成功插入：" + intInsertedTimes + " 行数据！" + Environment.NewLine;
+            }
+            return result1;
+        }
 
         private void toolStripButton1_Click_1(object sender, EventArgs e)
         {
@@ -728,37 +746,44 @@ namespace Interop.Office.Core
                 {
 
 
-                    StringOperate so1 = new StringOperate();
-                    string ssExt = op.FileName.Substring(op.FileName.LastIndexOf('.'));
-                    if (ssExt == ".txt")
-                    {
-                        string[] sqls = so1.ReadTextFile(op.FileName, null, true).ToArray();
-                        foreach (string sql in sqls)
-                        {
-                            if (sql.Length > 0)
-                            {
-                                try
-                                {
-                                    db.Excute(sql);
-                                }
-                                catch { }
-                            }
-                        }
-                    }
-                    else if (ssExt == ".sql")
-                    {
-                        string str = so1.ReadTextFile(op.FileName, null);
-                        if (str.Length > 0)
-                        {
-                            db.Excute(str);
-                        }
-                    }
-
+                    ExcuteSqlFile(op.FileName);
                     StringOperate.Alert("操作完毕！");
                 }
             }
         }
 
+
+        /// <summary>
+        /// 执行文件中的 Sql: .txt 每行一句, .sql 整个文件一次
+        /// </summary>
+        internal void ExcuteSqlFile(string fileName)
+        {
+            StringOperate so1 = new StringOperate();
+            string ssExt = fileName.Substring(fileName.LastIndexOf('.'));
+            if (ssExt == ".txt")
+            {
+                string[] sqls = so1.ReadTextFile(fileName, null, true).ToArray();
+                foreach (string sql in sqls)
+                {
+                    if (sql.Length > 0)
+                    {
+                        try
+                        {
+                            db.Excute(sql);
+                        }
+                        catch { }
+                    }
+                }
+            }
+            else if (ssExt == ".sql")
+            {
+                string str = so1.ReadTextFile(fileName, null);
+                if (str.Length > 0)
+                {
+                    db.Excute(str);
+                }
+            }
+        }
 
         private void toolStripButton1_Click_2(object sender, EventArgs e)
         {

@@ -3,6 +3,7 @@ using System.Data;
 using System.Collections;
 using System.Data.SQLite;
 using System.Drawing;
+using System.Text.RegularExpressions;
 
 namespace Interop.Office.Core
 {
@@ -120,6 +121,8 @@ namespace Interop.Office.Core
         public SQLiteDataReader DBReader(string SqlString)
         {
             SQLiteCommand cm = new SQLiteCommand(SqlString, cn);
+            if (cn.State != ConnectionState.Open)
+                cn.Open();
             return cm.ExecuteReader();
         }
         /// <summary>
@@ -143,7 +146,7 @@ namespace Interop.Office.Core
 		}
 		public int Excute(string SqlString, string[] arrParamName, object[] arrParamValue)
 		{
-			SQLiteCommand cm = new SQLiteCommand(SqlString, cn);
+			SQLiteCommand cm = new SQLiteCommand(checkSql(SqlString), cn);
 			if (arrParamName != null)
 			{
 				for (int i = 0; i < arrParamName.Length; i++)
@@ -243,7 +246,7 @@ namespace Interop.Office.Core
                 fnames = fnames + "[" + fieldName.Replace("]", "]]") + "],";
                 paramName.Add("@" + fieldName);
             }
-            sql += " [ID20] autoincrement(1) ,constraint [ID20] primary key([ID20]) )";
+            sql += " [ID20] integer primary key autoincrement )";
             Excute(sql);            
             //插入数据条数
             int rows = 0;
@@ -263,10 +266,23 @@ namespace Interop.Office.Core
             return rows;
         }
         
+        /// <summary>
+        /// 把 SQLite 不支持的标识列和主键语句转为 SQLite 能执行的语句:
+        /// 标识列为按 rowid 编号的整数列(新行由触发器编号), 主键为列上的唯一索引
+        /// </summary>
         public string checkSql(string sql)
         {
             sql=sql.Replace("int dientity(1,1)","autoincrement(1)");
-            return sql;
+            const string table = @"^\s*alter\s+table\s+\[(?<t>[^\]]+)\]\s+";
+            RegexOptions opt = RegexOptions.IgnoreCase;
+            sql = Regex.Replace(sql, table + @"add\s+\[(?<c>[^\]]+)\]\s*autoincrement\(1\)\s*$",
+                "ALTER TABLE [${t}] ADD [${c}] integer;UPDATE [${t}] SET [${c}]=rowid;" +
+                "CREATE TRIGGER [${t}_${c}_autoincrement] AFTER INSERT ON [${t}] WHEN new.[${c}] IS NULL " +
+                "BEGIN UPDATE [${t}] SET [${c}]=new.rowid WHERE rowid=new.rowid; END", opt);
+            sql = Regex.Replace(sql, table + @"add\s+primary\s+key\s*\(\[?(?<c>[^\])]+?)\]?\)\s*$",
+                "CREATE UNIQUE INDEX [${t}_${c}_key] ON [${t}]([${c}])", opt);
+            return Regex.Replace(sql, table + @"drop\s+column\s+\[(?<c>[^\]]+)\]\s*$",
+                "DROP TRIGGER IF EXISTS [${t}_${c}_autoincrement];$0", opt);
         }
        
         //---------------------二进制操作---------------------        

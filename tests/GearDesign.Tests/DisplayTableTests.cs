@@ -85,6 +85,7 @@ namespace GearDesign.Tests
         [Fact]
         public void ExecuteSqlShowsASelectAndRunsAnUpdate()
         {
+            Assert.True(view.toolStripMD.Items["tooltxtSql"].Width >= 360);
             view.toolStripMD.Items["tooltxtSql"].Text = "select * from t where n > 1";
             Click("toolExcuteSql");
             Assert.Equal(2, view.dgvMain.Rows.Count);

@@ -167,6 +167,7 @@ namespace Interop.Office.Core
             // 
             this.toolTxtColName.Name = "toolTxtColName";
             this.toolTxtColName.Size = new System.Drawing.Size(80, 25);
+            this.toolTxtColName.TextBox.MinimumSize = this.toolTxtColName.Size;//Mono 按文字定宽
             this.toolTxtColName.ToolTipText = "列名称";
             // 
             // toolcmbTypeList
@@ -285,6 +286,7 @@ namespace Interop.Office.Core
             // 
             this.tooltxtSql.Name = "tooltxtSql";
             this.tooltxtSql.Size = new System.Drawing.Size(360, 25);
+            this.tooltxtSql.TextBox.MinimumSize = this.tooltxtSql.Size;//Mono 按文字定宽
             // 
             // toolExcuteSql
             // 

@@ -26,5 +26,27 @@ namespace GearDesign.Tests
             tr.CalT();
             Assert.Equal(aw, tr.Aw, 3);
         }
+
+        // An internal pair's tip heights follow the pair that CalT makes, not the teeth the fields held.
+        [Theory]
+        [InlineData(17, 17)]
+        [InlineData(20, 60)]
+        public void InternalPairsTipDiameterFollowsTheTeethCalTMakes(double z1, double z2)
+        {
+            Transmission tr = new Transmission { CalType = 2, Type = false, i = 3, Aw = 41, M = 2, Z1 = z1, Z2 = z2 };
+            tr.CalT();
+            Assert.Equal(44.1742, tr.G1.Da * 1000, 4);
+        }
+
+        // The ring gear's tip stays outside the point where the line of action touches the pinion's base circle.
+        [Fact]
+        public void RingGearsTipClearsTheInterferenceLimit()
+        {
+            Transmission tr = new Transmission { CalType = 3, Type = false, M = 2, Z1 = 10, Z2 = 60, X1 = 0, X2 = 0 };
+            tr.CalX(true);
+            tr.CalT();
+            Assert.Equal(50, tr.Aw, 4);
+            Assert.Equal(117.836, tr.G2.Da * 1000, 3);
+        }
     }
 }

@@ -493,7 +493,7 @@ namespace Interop.Office.Core
                 else
                 {
                     double me2 = 0;
-                    double e2 = 2 * Aw / 1000 * Math.Sin((Atw) * Math.PI / 180) + 2 * me2;
+                    double e2 = 2 * Aw / 1000 * Math.Sin(Atw) + 2 * me2;
                     return Math.Max(Math.Sqrt(G2.Db * G2.Db + e2 * e2), (G2.Dn - 2 * Ha2 / 1000));
                 }
             }
@@ -587,14 +587,6 @@ namespace Interop.Office.Core
         /// </summary>
         internal void CalT()
         {
-            if (Math.Abs(Z2 - Z1) < 8 && !Type)
-            {
-                bPlanet = true;
-            }
-            else
-            {
-                bPlanet = false;
-            }
             switch (CalType)
             {
                 case 1: //按中心距
@@ -680,6 +672,14 @@ namespace Interop.Office.Core
                     break;
             }
             Aw = Math.Round(Aw, 4);
+            if (Math.Abs(Z2 - Z1) < 8 && !Type)
+            {
+                bPlanet = true;
+            }
+            else
+            {
+                bPlanet = false;
+            }
             G1.Dy = G2.Dy = Dy;
             G1.Ha = Ha1 / 1000;
             G2.Ha = Ha2 / 1000;

@@ -48,6 +48,8 @@ namespace GearDesign.Tests
 
         void Choose(string table)
         {
+            // Opening the drop-down takes the focus from the grid, which ends an edit.
+            view.dgvMain.EndEdit();
             Tables.SelectedItem = table;
         }
 
@@ -116,6 +118,19 @@ namespace GearDesign.Tests
         {
             view.dgvMain.Rows[0].Cells["name"].Value = "edited";
             Assert.Equal("edited", db.FirstValue("select name from t where n = 1"));
+        }
+
+        [Fact]
+        public void EditOnATableWhoseFirstColumnRepeatsChangesThatRowAlone()
+        {
+            db.Excute("create table [Blot](d integer, length integer, name text)");
+            db.Excute("insert into [Blot] values(6, 20, 'M6x20'), (6, 30, 'M6x30'), (8, 25, 'M8x25')");
+            Click("toolbtnLoadTables");
+            Choose("Blot");
+            using (MainWindowTests.WhenModal(box => box.Close()))
+                view.dgvMain.Rows[1].Cells["name"].Value = "M6x30Z";
+            Assert.Equal(new object[] { "M6x20", "M8x25", "M6x30Z" },
+                Rows("select name from Blot order by length").Rows.Cast<DataRow>().Select(r => r[0]));
         }
 
         [Fact]

@@ -10,9 +10,10 @@ namespace GearDesign.Tests
     public class MainWindowTests
     {
         /// <summary>
-        /// Runs act on the first modal form that opens while the caller's modal loop runs.
+        /// Runs act on the first modal form that opens while the caller's modal loop runs; disposing the
+        /// timer returned cancels it.
         /// </summary>
-        internal static void WhenModal(Action<Form> act)
+        internal static Timer WhenModal(Action<Form> act)
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -23,6 +24,7 @@ namespace GearDesign.Tests
                 act(f);
             };
             timer.Start();
+            return timer;
         }
 
         static frmMain External(int z1, int z2, double p1)

@@ -132,7 +132,7 @@ namespace Interop.Office.Core
                         sswhere = sswhere.Remove(sswhere.ToLower().IndexOf("order by"));
                     }
                     object obj1 = db.FirstValue("select count(" + dc.ColumnName + ")" + sswhere);
-                    object obj2 = db.FirstValue("select distinct count(" + dc.ColumnName + ") " + sswhere);
+                    object obj2 = db.FirstValue("select count(distinct " + dc.ColumnName + ") " + sswhere);
                     if (obj1.ToString() == obj2.ToString())
                     {
                         IDColName = dc.ColumnName;

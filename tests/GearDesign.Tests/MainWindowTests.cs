@@ -59,6 +59,50 @@ namespace GearDesign.Tests
             }
         }
 
+        // K_Hβ = A + B(1 + 0.6(b/d1)²)(b/d1)² + C·b on a non-symmetric support (grade 7: 1.17, 0.18, 0.47; b 30, d1 40);
+        // at a light load K_Hα = 1/Zε² ≥ 1.2 for hardened spur gears and εα/cos²βb ≥ 1.4 for helical ones;
+        // the tooth-form factor's angle γe takes each gear's own shift.
+        [Fact]
+        public void StrengthFactorsOfAnExternalPair()
+        {
+            using (frmMain f = External(20, 40, 1))
+            {
+                f.cmbCons.SelectedIndex = 1;
+                f.btnCal.PerformClick();
+                Assert.Equal(1.17 + 0.18 * (1 + 0.6 * 0.5625) * 0.5625 + 0.47 * 0.03, f.tr.Khb, 9);
+                f.cmbConsFace.SelectedIndex = 1;
+                f.btnCal.PerformClick();
+                Assert.Equal(3 / (4 - f.tr.Ea), f.tr.Kha, 9);
+                f.txtB.Text = "15";
+                f.cmbConsFace.SelectedIndex = 0;
+                f.btnCal.PerformClick();
+                Assert.Equal(f.tr.Ea / Math.Pow(Math.Cos(f.tr.G1.Bb), 2), f.tr.Kha, 9);
+                f.txtB.Text = "0";
+                f.txtX1.Text = "0.3";
+                f.txtX2.Text = "0.2";
+                f.btnCal.PerformClick();
+                Assert.Equal(1.3966, f.tr.Yf1, 4);
+                Assert.Equal(1.4233, f.tr.Yf2, 4);
+            }
+        }
+
+        // An internal pair's contact stress takes Ft(u − 1)/(b·d1·u); the ring's ball measure for an odd count
+        // subtracts the ball from the ball-centre distance, as for an even count, and stays below d2 = 122.
+        [Fact]
+        public void InternalPairsContactSafetyAndBallMeasure()
+        {
+            using (frmMain f = External(20, 61, 1))
+            {
+                f.chkInner.Checked = true;
+                f.btnCal.PerformClick();
+                Transmission t = f.tr;
+                double u = 61 / 20.0;
+                double sigma = t.Ze * t.Zh * t.Zeps * t.Zbt * Math.Sqrt(t.KH * t.Ft * (u - 1) / (t.Bw * 40 * u));
+                Assert.Equal(aDeFine.gMat1.Hlimt * t.Zr * t.Zx1 * t.Zw1 * t.Znt1 / sigma, t.Sh1, 6);
+                Assert.Contains("MD2 = 116.7646 mm", f.txtResult.Lines);
+            }
+        }
+
         [Fact]
         public void NonNumberCalculatesNothing()
         {

@@ -1035,17 +1035,17 @@ namespace Interop.Office.Core
                         if (T2 == 7) return 1.1f;
                         if (T2 == 8) return 1.2f;
 
-                        if (1 / (Ze * Ze) < 1.2)
+                        if (1 / (Zeps * Zeps) < 1.2)
                             return 1.2;
                         else
-                            return 1 / (Ze * Ze);
+                            return 1 / (Zeps * Zeps);
                     }
                     else
                     {
-                        if (1 / (Ze * Ze) < 1.2)
+                        if (1 / (Zeps * Zeps) < 1.2)
                             return 1.2;
                         else
-                            return 1 / (Ze * Ze);
+                            return 1 / (Zeps * Zeps);
                     }
 
 
@@ -1063,7 +1063,7 @@ namespace Interop.Office.Core
                         if (Ea / e1 < 1.4)
                             return 1.4;
                         else
-                            return 1 / e1;
+                            return Ea / e1;
                     }
                     else
                     {
@@ -1071,7 +1071,7 @@ namespace Interop.Office.Core
                         if (Ea / e1 < 1.4)
                             return 1.4;
                         else
-                            return 1 / e1;
+                            return Ea / e1;
                     }
 
                 }
@@ -1115,7 +1115,7 @@ namespace Interop.Office.Core
                         if (Ea / e1 < 1.4)
                             return 1.4;
                         else
-                            return 1 / e1;
+                            return Ea / e1;
                     }
                     else
                     {
@@ -1123,7 +1123,7 @@ namespace Interop.Office.Core
                         if (Ea / e1 < 1.4)
                             return 1.4;
                         else
-                            return 1 / e1;
+                            return Ea / e1;
                     }
                 }
                 return 0;
@@ -1150,10 +1150,10 @@ namespace Interop.Office.Core
                                         return 1.14 + 0.18 * (fDn) + 0.23 * G1.Width;
                                     else if (Cons == 2)
                                         return 1.14 + 0.18 * (1 + 0.6 * fDn)
-                                            + fDn + 0.23 * G1.Width;
+                                            * fDn + 0.23 * G1.Width;
                                     else
                                         return 1.14 + 0.18 * (1 + 6.7 * fDn)
-                                            + fDn + 0.23 * G1.Width;
+                                            * fDn + 0.23 * G1.Width;
                                 }
                             case 6:
                                 {
@@ -1161,10 +1161,10 @@ namespace Interop.Office.Core
                                         return 1.15 + 0.18 * (fDn) + 0.3 * G1.Width;
                                     else if (Cons == 2)
                                         return 1.15 + 0.18 * (1 + 0.6 * fDn)
-                                            + fDn + 0.3 * G1.Width;
+                                            * fDn + 0.3 * G1.Width;
                                     else
                                         return 1.15 + 0.18 * (1 + 6.7 * fDn)
-                                            + fDn + 0.3 * G1.Width;
+                                            * fDn + 0.3 * G1.Width;
                                 }
                             case 7:
                                 {
@@ -1172,10 +1172,10 @@ namespace Interop.Office.Core
                                         return 1.17 + 0.18 * (fDn) + 0.47 * G1.Width;
                                     else if (Cons == 2)
                                         return 1.17 + 0.18 * (1 + 0.6 * fDn)
-                                            + fDn + 0.47 * G1.Width;
+                                            * fDn + 0.47 * G1.Width;
                                     else
                                         return 1.17 + 0.18 * (1 + 6.7 * fDn)
-                                            + fDn + 0.47 * G1.Width;
+                                            * fDn + 0.47 * G1.Width;
                                 }
                             default:
                                 {
@@ -1183,10 +1183,10 @@ namespace Interop.Office.Core
                                         return 1.23 + 0.18 * (fDn) + 0.61 * G1.Width;
                                     else if (Cons == 2)
                                         return 1.23 + 0.18 * (1 + 0.6 * fDn)
-                                            + fDn + 0.61 * G1.Width;
+                                            * fDn + 0.61 * G1.Width;
                                     else
                                         return 1.23 + 0.18 * (1 + 6.7 * fDn)
-                                            + fDn + 0.61 * G1.Width;
+                                            * fDn + 0.61 * G1.Width;
                                 }
                         }
                     }
@@ -1200,10 +1200,10 @@ namespace Interop.Office.Core
                                         return 1.1 + 0.18 * (fDn) + 0.12 * G1.Width;
                                     else if (Cons == 2)
                                         return 1.1 + 0.18 * (1 + 0.6 * fDn)
-                                            + fDn + 0.12 * G1.Width;
+                                            * fDn + 0.12 * G1.Width;
                                     else
                                         return 1.1 + 0.18 * (1 + 6.7 * fDn)
-                                            + fDn + 0.12 * G1.Width;
+                                            * fDn + 0.12 * G1.Width;
                                 }
                             case 6:
                                 {
@@ -1211,10 +1211,10 @@ namespace Interop.Office.Core
                                         return 1.11 + 0.18 * (fDn) + 0.15 * G1.Width;
                                     else if (Cons == 2)
                                         return 1.11 + 0.18 * (1 + 0.6 * fDn)
-                                            + fDn + 0.15 * G1.Width;
+                                            * fDn + 0.15 * G1.Width;
                                     else
                                         return 1.11 + 0.18 * (1 + 6.7 * fDn)
-                                            + fDn + 0.15 * G1.Width;
+                                            * fDn + 0.15 * G1.Width;
                                 }
                             case 7:
                                 {
@@ -1222,10 +1222,10 @@ namespace Interop.Office.Core
                                         return 1.12 + 0.18 * (fDn) + 0.23 * G1.Width;
                                     else if (Cons == 2)
                                         return 1.12 + 0.18 * (1 + 0.6 * fDn)
-                                            + fDn + 0.23 * G1.Width;
+                                            * fDn + 0.23 * G1.Width;
                                     else
                                         return 1.12 + 0.18 * (1 + 6.7 * fDn)
-                                            + fDn + 0.23 * G1.Width;
+                                            * fDn + 0.23 * G1.Width;
                                 }
                             default:
                                 {
@@ -1233,10 +1233,10 @@ namespace Interop.Office.Core
                                         return 1.15 + 0.18 * (fDn) + 0.31 * G1.Width;
                                     else if (Cons == 2)
                                         return 1.15 + 0.18 * (1 + 0.6 * fDn)
-                                            + fDn + 0.31 * G1.Width;
+                                            * fDn + 0.31 * G1.Width;
                                     else
                                         return 1.15 + 0.18 * (1 + 6.7 * fDn)
-                                            + fDn + 0.31 * G1.Width;
+                                            * fDn + 0.31 * G1.Width;
                                 }
                         }
                     }
@@ -1259,19 +1259,19 @@ namespace Interop.Office.Core
                                     else if (Cons == 2)
                                     {
                                         double x = 1.09 + 0.26 * (1 + 0.6 * fDn)
-                                            + fDn + 0.2 * G1.Width;
+                                            * fDn + 0.2 * G1.Width;
                                         if (x > 1.34)
                                             x = 1.05 + 0.31 * (1 + 0.6 * fDn)
-                                              + fDn + 0.23 * G1.Width;
+                                              * fDn + 0.23 * G1.Width;
                                         return x;
                                     }
                                     else
                                     {
                                         double x = 1.09 + 0.26 * (1 + 6.7 * fDn)
-                                        + fDn + 0.2 * G1.Width;
+                                        * fDn + 0.2 * G1.Width;
                                         if (x > 1.34)
                                             x = 1.05 + 0.31 * (1 + 6.7 * fDn)
-                                            + fDn + 0.23 * G1.Width;
+                                            * fDn + 0.23 * G1.Width;
                                         return x;
                                     }
                                 }
@@ -1287,19 +1287,19 @@ namespace Interop.Office.Core
                                     else if (Cons == 2)
                                     {
                                         double x = 1.09 + 0.26 * (1 + 0.6 * fDn)
-                                            + fDn + 0.33 * G1.Width;
+                                            * fDn + 0.33 * G1.Width;
                                         if (x > 1.34)
                                             x = 1.06 + 0.31 * (1 + 0.6 * fDn)
-                                            + fDn + 0.38 * G1.Width;
+                                            * fDn + 0.38 * G1.Width;
                                         return x;
                                     }
                                     else
                                     {
                                         double x = 1.09 + 0.26 * (1 + 6.7 * fDn)
-                                        + fDn + 0.33 * G1.Width;
+                                        * fDn + 0.33 * G1.Width;
                                         if (x > 1.34)
                                             x = 1.05 + 0.31 * (1 + 6.7 * fDn)
-                                            + fDn + 0.38 * G1.Width;
+                                            * fDn + 0.38 * G1.Width;
                                         return x;
                                     }
                                 }
@@ -1321,19 +1321,19 @@ namespace Interop.Office.Core
                                     else if (Cons == 2)
                                     {
                                         double x = 1.05 + 0.26 * (1 + 0.6 * fDn)
-                                            + fDn + 0.1 * G1.Width;
+                                            * fDn + 0.1 * G1.Width;
                                         if (x > 1.34)
                                             x = 0.99 + 0.31 * (1 + 0.6 * fDn)
-                                            + fDn + 0.12 * G1.Width;
+                                            * fDn + 0.12 * G1.Width;
                                         return x;
                                     }
                                     else
                                     {
                                         double x = 1.05 + 0.26 * (1 + 6.7 * fDn)
-                                        + fDn + 0.1 * G1.Width;
+                                        * fDn + 0.1 * G1.Width;
                                         if (x > 1.34)
                                             x = 0.99 + 0.31 * (1 + 6.7 * fDn)
-                                            + fDn + 0.12 * G1.Width;
+                                            * fDn + 0.12 * G1.Width;
                                         return x;
                                     }
                                 }
@@ -1349,19 +1349,19 @@ namespace Interop.Office.Core
                                     else if (Cons == 2)
                                     {
                                         double x = 1.05 + 0.26 * (1 + 0.6 * fDn)
-                                            + fDn + 0.16 * G1.Width;
+                                            * fDn + 0.16 * G1.Width;
                                         if (x > 1.34)
                                             x = 1 + 0.31 * (1 + 0.6 * fDn)
-                                            + fDn + 0.19 * G1.Width;
+                                            * fDn + 0.19 * G1.Width;
                                         return x;
                                     }
                                     else
                                     {
                                         double x = 1.05 + 0.26 * (1 + 6.7 * fDn)
-                                            + fDn + 0.16 * G1.Width;
+                                            * fDn + 0.16 * G1.Width;
                                         if (x > 1.34)
                                             x = 1 + 0.31 * (1 + 6.7 * fDn)
-                                            + fDn + 0.19 * G1.Width;
+                                            * fDn + 0.19 * G1.Width;
                                         return x;
                                     }
                                 }
@@ -1437,7 +1437,7 @@ namespace Interop.Office.Core
             get
             {
                 double xz = Math.Pow(Math.Cos(G1.alf_t), 2);
-                return Math.Sqrt(2 * Math.Cos(G1.Bb) * Math.Cos(G1.alf_t) / (xz * Math.Sin(Atw)));
+                return Math.Sqrt(2 * Math.Cos(G1.Bb) * Math.Cos(Atw) / (xz * Math.Sin(Atw)));
             }
         }
         /// <summary>
@@ -1607,7 +1607,7 @@ namespace Interop.Office.Core
             double e_alfa4 = Math.Acos(e_db4 / e_da4);
 
             double e_beta5 = (Math.PI / 2
-                + 2 * X * Math.Tan(G1.alf)) / G1.Zv
+                + 2 * X1 * Math.Tan(G1.alf)) / G1.Zv
                 + aDefine.Inv(G1.alf) - aDefine.Inv(e_alfa4);
 
             double e_gama5 = e_alfa4 - e_beta5;
@@ -1661,7 +1661,7 @@ namespace Interop.Office.Core
 
                 double e_alfa4 = Math.Acos(e_db4 / e_da4);
                 double e_beta5 = (Math.PI / 2
-                    + 2 * X * Math.Tan(G2.alf)) / G2.Zv
+                    + 2 * X2 * Math.Tan(G2.alf)) / G2.Zv
                     + aDefine.Inv(G2.alf) - aDefine.Inv(e_alfa4);
                 double e_gama5 = e_alfa4 - e_beta5;
                 double e_hf4 = Pfp
@@ -1804,8 +1804,8 @@ namespace Interop.Office.Core
             else
             {
 
-                Sh1 = aDeFine.gMat1.Hlimt * Zr * Zx1 * Zw1 * Znt1 / ((Ze * Zh * Zeps * Zbt) * Math.Sqrt(KH) * Math.Sqrt((Ft * (de_ff + 1)) / (Bw * G1.Dn * 1000.0 * de_ff)));
-                Sh2 = aDeFine.gMat2.Hlimt * Zr * Zx2 * Zw2 * Znt2 / ((Ze * Zh * Zeps * Zbt) * Math.Sqrt(KH) * Math.Sqrt((Ft * (de_ff + 1)) / (Bw * G1.Dn * 1000.0 * de_ff)));
+                Sh1 = aDeFine.gMat1.Hlimt * Zr * Zx1 * Zw1 * Znt1 / ((Ze * Zh * Zeps * Zbt) * Math.Sqrt(KH) * Math.Sqrt((Ft * (de_ff - 1)) / (Bw * G1.Dn * 1000.0 * de_ff)));
+                Sh2 = aDeFine.gMat2.Hlimt * Zr * Zx2 * Zw2 * Znt2 / ((Ze * Zh * Zeps * Zbt) * Math.Sqrt(KH) * Math.Sqrt((Ft * (de_ff - 1)) / (Bw * G1.Dn * 1000.0 * de_ff)));
 
             }
         }

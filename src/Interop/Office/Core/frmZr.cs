@@ -71,12 +71,12 @@ namespace Interop.Office.Core
             {
                 if (radioZr1.Checked == true)
                 {
-                    Zr = 0.85f;
+                    Zr = 0.85;
                     ZrId = 1;
                 }
                 else if (radioZr2.Checked == true)
                 {
-                    Zr = 0.92f;
+                    Zr = 0.92;
                     ZrId = 2;
                 }
                 else if (radioZr3.Checked == true)

@@ -59,8 +59,9 @@ namespace Interop.Office.Core
                 {
                     m_Du = 0;
                 }
-                // The result is recomputed from the current Df and Da on every read.
-                m_Du = 2 * Df - Da;
+                else
+                    // For an internal gear the result is recomputed from the current Df and Da on every read.
+                    m_Du = 2 * Df - Da;
                 return m_Du;
             }
             set
@@ -296,12 +297,12 @@ namespace Interop.Office.Core
 
                 double a=System.Math.Pow(System.Math.Cos(alf), 2);
 
-                // Computes m(π·cos²alf/2 + x·sin 2alf)/1000. With m of 2, x of 0 and 20°, this
+                // Computes m(π·cos²alf/2 ± x·sin 2alf)/1000, + for an external gear. With m of 2, x of 0 and 20°, this
                 // gives 2 × 1.38704 / 1000 = 0.002774.
                 if (bOutGear == true)
                     return (m * (3.141592653589793 * System.Math.Pow(System.Math.Cos(alf), 2) / 2 + x * System.Math.Sin(2 * alf))) / 1000;
                 else
-                    return (m * (3.141592653589793 * System.Math.Pow(System.Math.Cos(alf), 2) / 2 + x * System.Math.Sin(2 * alf))) / 1000;
+                    return (m * (3.141592653589793 * System.Math.Pow(System.Math.Cos(alf), 2) / 2 - x * System.Math.Sin(2 * alf))) / 1000;
             }
         }
         /// <summary>
@@ -412,7 +413,7 @@ namespace Interop.Office.Core
                 {
                     if (System.Math.IEEERemainder(z, 2) == 0)
                         return (Mt * z * System.Math.Cos(alf_t) / System.Math.Cos(Amt) - m_dm);
-                    return (Mt * z * System.Math.Cos(alf_t) / System.Math.Cos(Amt) * System.Math.Cos(3.141592653589793 / (2 * z)) + m_dm);
+                    return (Mt * z * System.Math.Cos(alf_t) / System.Math.Cos(Amt) * System.Math.Cos(3.141592653589793 / (2 * z)) - m_dm);
                 }
             }
         }

@@ -169,13 +169,17 @@ namespace GearDesign.Tests
         [Fact]
         public void BackUpThenRestoreGivesBackTheTableUnderTheFilesName()
         {
-            db.Excute("insert into t values(4, @s)", new[] { "@s" }, new object[] { "tab\there\nline\\n" });
+            // An identity column that is not the last one is made anew, last, and the values keep their columns.
+            Click("toolAddID20Col");
+            AddColumn("price", "小数");
+            db.Excute("update t set price = n * 1.5");
+            db.Excute("insert into t(n, name) values(4, @s)", new[] { "@s" }, new object[] { "tab\there\nline\\n" });
             string file = Path.Combine(dir, "copy.dat");
             view.SaveTable(file);
             Assert.Contains("【copy】成功插入：4 行数据！", view.LoadTables(new[] { file }));
 
-            DataTable copy = Rows("select n, name from [copy] order by n"), source = Rows("select n, name from t order by n");
-            Assert.Equal(new[] { "n", "name", "ID20" }, Columns("copy"));
+            DataTable copy = Rows("select n, name, price from [copy] order by n"), source = Rows("select n, name, price from t order by n");
+            Assert.Equal(new[] { "n", "name", "price", "ID20" }, Columns("copy"));
             Assert.Equal(source.Rows.Cast<DataRow>().Select(r => r.ItemArray), copy.Rows.Cast<DataRow>().Select(r => r.ItemArray));
             Assert.Equal(typeof(long), copy.Columns["n"].DataType);
         }

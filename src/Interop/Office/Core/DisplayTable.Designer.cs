@@ -289,7 +289,7 @@ namespace Interop.Office.Core
 
 
 
-                    sswhere = sswhere.Replace("and", ",").Replace("AND", ",").Replace("or", ",").Replace("OR", ",").Replace("[", "").Replace("]", "").Replace("(", "").Replace(")", "").Replace("'", "").Replace("like", "=").Replace("LIKE", "=").Replace("%", "");
+                    sswhere = System.Text.RegularExpressions.Regex.Replace(sswhere, @"\b(and|AND|or|OR)\b", ",").Replace("[", "").Replace("]", "").Replace("(", "").Replace(")", "").Replace("'", "").Replace("like", "=").Replace("LIKE", "=").Replace("%", "");
                     String[] swhere = sswhere.Split(new char[] { ',', '=' });
 
                     for (int k = 0; k < swhere.Length; k = k + 2)
@@ -664,8 +664,8 @@ namespace Interop.Office.Core
             foreach (string fn1 in fns)
             {
 
-                string tbname1 = fn1.Remove(fn1.LastIndexOf('.'));
-                tbname1 = tbname1.Substring(tbname1.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+                string tbname1 = fn1.Substring(fn1.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+                if (tbname1.LastIndexOf('.') != -1) tbname1 = tbname1.Remove(tbname1.LastIndexOf('.'));
 
                 bool bComplete = false;
                 System.Data.DataTable tb = bm1.readDatFileToTB(fn1, ref bComplete);
@@ -746,20 +746,20 @@ namespace Interop.Office.Core
                 {
 
 
-                    ExcuteSqlFile(op.FileName);
-                    StringOperate.Alert("操作完毕！");
+                    StringOperate.Alert("操作完毕！" + ExcuteSqlFile(op.FileName));
                 }
             }
         }
 
 
         /// <summary>
-        /// 执行文件中的 Sql: .txt 每行一句, .sql 整个文件一次
+        /// 执行文件中的 Sql: .txt 每行一句, .sql 整个文件一次; 返回未执行的语句及原因
         /// </summary>
-        internal void ExcuteSqlFile(string fileName)
+        internal string ExcuteSqlFile(string fileName)
         {
+            string errors = "";
             StringOperate so1 = new StringOperate();
-            string ssExt = fileName.Substring(fileName.LastIndexOf('.'));
+            string ssExt = System.IO.Path.GetExtension(fileName).ToLower();
             if (ssExt == ".txt")
             {
                 string[] sqls = so1.ReadTextFile(fileName, null, true).ToArray();
@@ -771,7 +771,10 @@ namespace Interop.Office.Core
                         {
                             db.Excute(sql);
                         }
-                        catch { }
+                        catch (Exception ex)
+                        {
+                            errors += Environment.NewLine + sql + ": " + ex.Message;
+                        }
                     }
                 }
             }
@@ -783,6 +786,11 @@ namespace Interop.Office.Core
                     db.Excute(str);
                 }
             }
+            else
+            {
+                errors = Environment.NewLine + "只执行 .txt 或 .sql 文件";
+            }
+            return errors;
         }
 
         private void toolStripButton1_Click_2(object sender, EventArgs e)

@@ -84,11 +84,16 @@ namespace Interop.Office.Core
 			}			
 			if (cn.State != ConnectionState.Open)
 				cn.Open();
-			object obj = cm.ExecuteScalar();//執行査詢
-			if (cn.State != ConnectionState.Closed)
-				cn.Close();
-			cm.Dispose();
-			return obj;
+			try
+			{
+				return cm.ExecuteScalar();//執行査詢
+			}
+			finally
+			{
+				if (cn.State != ConnectionState.Closed)
+					cn.Close();
+				cm.Dispose();
+			}
 		}
         /// <summary>
         /// 返回查询结果的DataTable表格
@@ -157,10 +162,16 @@ namespace Interop.Office.Core
             if (cn.State != ConnectionState.Open)
                 cn.Open();
 			cm.CommandTimeout = 500;
-            int res= cm.ExecuteNonQuery();
-            if (cn.State != ConnectionState.Closed)
-                cn.Close();
-            return res;
+            try
+            {
+                return cm.ExecuteNonQuery();
+            }
+            finally
+            {
+                if (cn.State != ConnectionState.Closed)
+                    cn.Close();
+                cm.Dispose();
+            }
 		}
 
         /// <summary>
@@ -255,10 +266,12 @@ namespace Interop.Office.Core
             string sql1 = "insert into [" + tb + "](" + fnames + ") values (" + onames + ")";
             foreach (DataRow dr in dt.Rows)
             {
-                object[] objs = new object[dt.Columns.Count];
+                object[] objs = new object[paramName.Count];
+                int k = 0;
                 for (int i = 0; i < dt.Columns.Count; i++)
                 {
-                    objs[i] = dr[i];
+                    if (dt.Columns[i].ColumnName.ToLower() == "id20") continue;
+                    objs[k++] = dr[i];
                 }
                 if(Excute(sql1, converter.ArrayListToArr(paramName), objs)==1)
                     rows++;
@@ -272,7 +285,7 @@ namespace Interop.Office.Core
         /// </summary>
         public string checkSql(string sql)
         {
-            sql=sql.Replace("int dientity(1,1)","autoincrement(1)");
+            sql=sql.Replace("int identity(1,1)","autoincrement(1)");
             const string table = @"^\s*alter\s+table\s+\[(?<t>[^\]]+)\]\s+";
             RegexOptions opt = RegexOptions.IgnoreCase;
             sql = Regex.Replace(sql, table + @"add\s+\[(?<c>[^\]]+)\]\s*autoincrement\(1\)\s*$",
@@ -309,11 +322,11 @@ namespace Interop.Office.Core
                 }
 
                 byte[] bFile = ReduceByteArr((byte[])dt.Rows[0][0]);                
-                System.IO.FileStream fileStream = new System.IO.FileStream(createFilePath, System.IO.FileMode.Create);
-                fileStream.Write(bFile, 0, bFile.Length);//数组填充
-                fileStream.Flush();
-                fileStream.Close();
-                fileStream.Dispose();
+                using (System.IO.FileStream fileStream = new System.IO.FileStream(createFilePath, System.IO.FileMode.Create))
+                {
+                    fileStream.Write(bFile, 0, bFile.Length);//数组填充
+                    fileStream.Flush();
+                }
                 return true;
             }
             catch
@@ -354,16 +367,23 @@ namespace Interop.Office.Core
                 bFile = new byte[fileStream.Length ];
             }
             fileStream.Read(bFile, num, (int)fileStream.Length);
+            fileStream.Dispose();
            
             SQLiteCommand cm = new SQLiteCommand(SqlString, cn);//创建一个 SQLiteCommand 类型的对象;           
             cm.Parameters.Add(new SQLiteParameter(ParamName, bFile));//按数组
             if (cn.State != ConnectionState.Open)
                 cn.Open();
             cm.CommandTimeout = 500;
-            int ret=cm.ExecuteNonQuery();//執行査詢
-            cm.Dispose();
-            fileStream.Dispose();
-            return ret;
+            try
+            {
+                return cm.ExecuteNonQuery();//執行査詢
+            }
+            finally
+            {
+                if (cn.State != ConnectionState.Closed)
+                    cn.Close();
+                cm.Dispose();
+            }
         }
         /// <summary>
         /// 获取第一张图片

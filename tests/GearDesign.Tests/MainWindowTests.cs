@@ -86,10 +86,11 @@ namespace GearDesign.Tests
             }
         }
 
-        // An internal pair's contact stress takes Ft(u − 1)/(b·d1·u); the ring's ball measure for an odd count
-        // subtracts the ball from the ball-centre distance, as for an even count, and stays below d2 = 122.
+        // An internal pair's contact stress takes Ft(u − 1)/(b·d1·u); the pinion's outer point of single-pair contact
+        // lies below its tip, so its form factor stays under the one for a load at the tip; the ring's ball measure for
+        // an odd count subtracts the ball from the ball-centre distance, as for an even count, and stays below d2 = 122.
         [Fact]
-        public void InternalPairsContactSafetyAndBallMeasure()
+        public void InternalPairsStrengthAndBallMeasure()
         {
             using (frmMain f = External(20, 61, 1))
             {
@@ -99,6 +100,7 @@ namespace GearDesign.Tests
                 double u = 61 / 20.0;
                 double sigma = t.Ze * t.Zh * t.Zeps * t.Zbt * Math.Sqrt(t.KH * t.Ft * (u - 1) / (t.Bw * 40 * u));
                 Assert.Equal(aDeFine.gMat1.Hlimt * t.Zr * t.Zx1 * t.Zw1 * t.Znt1 / sigma, t.Sh1, 6);
+                Assert.InRange(t.Yf1, 1, t.Yfa1);
                 Assert.Contains("MD2 = 116.7646 mm", f.txtResult.Lines);
             }
         }

@@ -1601,7 +1601,7 @@ namespace Interop.Office.Core
             if (Type)
                 e_da4 = Math.Sqrt(e_arab - e_arbb) - Math.PI * M * Math.Cos(G1.alf) * (e_s4 - 1);
             else
-                e_da4 = Math.Sqrt(e_arab - e_arbb) + Math.PI * M * Math.Cos(G1.alf) * (e_s4 - 1);
+                e_da4 = Math.Sqrt(e_arab - e_arbb) - Math.PI * M * Math.Cos(G1.alf) * (e_s4 - 1);
             e_da4 = 2 * Math.Sqrt(e_da4 * e_da4 + e_arbb);
 
             double e_alfa4 = Math.Acos(e_db4 / e_da4);

@@ -664,8 +664,7 @@ namespace Interop.Office.Core
             foreach (string fn1 in fns)
             {
 
-                string tbname1 = fn1.Substring(fn1.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
-                if (tbname1.LastIndexOf('.') != -1) tbname1 = tbname1.Remove(tbname1.LastIndexOf('.'));
+                string tbname1 = System.IO.Path.GetFileNameWithoutExtension(fn1.Substring(fn1.LastIndexOfAny(new char[] { '\\', '/' }) + 1));
 
                 bool bComplete = false;
                 System.Data.DataTable tb = bm1.readDatFileToTB(fn1, ref bComplete);

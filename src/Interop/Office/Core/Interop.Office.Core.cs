@@ -369,21 +369,7 @@ namespace Interop.Office.Core
             fileStream.Read(bFile, num, (int)fileStream.Length);
             fileStream.Dispose();
            
-            SQLiteCommand cm = new SQLiteCommand(SqlString, cn);//创建一个 SQLiteCommand 类型的对象;           
-            cm.Parameters.Add(new SQLiteParameter(ParamName, bFile));//按数组
-            if (cn.State != ConnectionState.Open)
-                cn.Open();
-            cm.CommandTimeout = 500;
-            try
-            {
-                return cm.ExecuteNonQuery();//執行査詢
-            }
-            finally
-            {
-                if (cn.State != ConnectionState.Closed)
-                    cn.Close();
-                cm.Dispose();
-            }
+            return Excute(SqlString, new string[] { ParamName }, new object[] { bFile });//按数组
         }
         /// <summary>
         /// 获取第一张图片

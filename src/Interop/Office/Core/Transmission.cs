@@ -1595,13 +1595,9 @@ namespace Interop.Office.Core
             double e_db5pp = G1.m * G1.Zv + (G1.Da - G1.Dn) * 1000;
             double e_db4 = G1.m * G1.Zv * Math.Cos(G1.alf);
 
-            double e_da4 = 0;
             double e_arab = Math.Pow(e_db5pp / 2, 2);
             double e_arbb = Math.Pow(e_db4 / 2, 2);
-            if (Type)
-                e_da4 = Math.Sqrt(e_arab - e_arbb) - Math.PI * M * Math.Cos(G1.alf) * (e_s4 - 1);
-            else
-                e_da4 = Math.Sqrt(e_arab - e_arbb) - Math.PI * M * Math.Cos(G1.alf) * (e_s4 - 1);
+            double e_da4 = Math.Sqrt(e_arab - e_arbb) - Math.PI * M * Math.Cos(G1.alf) * (e_s4 - 1);
             e_da4 = 2 * Math.Sqrt(e_da4 * e_da4 + e_arbb);
 
             double e_alfa4 = Math.Acos(e_db4 / e_da4);

@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
-using System.Drawing;
-using System.Text;
 using System.Windows.Forms;
+using System.Drawing;
 
 namespace Interop.Office.Core
 {
@@ -13,903 +11,375 @@ namespace Interop.Office.Core
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        string tbName="";
-
-        string IDColName="";
-        string Sql="";
-        DBMethod db = null;
-        internal bool bCanEditRow = true;
-        internal bool bCanEditColumn = true;
-
-        internal string Title = "";
-
-        internal System.Collections.Hashtable htColumnNames;
-
-        internal DisplayTable(string tbname, DBMethod dbtool)
+        protected override void Dispose(bool disposing)
         {
-            InitializeComponent();
-            tbName = tbname;
-            db = dbtool;
-        }
-        internal DisplayTable(string tbname, DBMethod dbtool,string strsql):this(tbname,dbtool)
-        {
-            Sql = strsql;
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
-
-
-        internal void DisplayTable_Load(object sender, EventArgs e)
-        {
-            if (!this.bCanEditRow)
-            {
-                this.toolAddRow.Enabled = this.toolDeleteRow.Enabled = false;
-            }
-            if (!this.bCanEditColumn)
-            {
-                this.toolAddCol.Enabled = this.toolDeleteCol.Enabled = false;
-            }
-            Refresh2();
-            if (Title.Length == 0)
-            {
-                this.Text = tbName;
-            }
-            else
-            {
-                this.Text = Title;
-            }
-        }
-
-        private void toolStripButton3_Click(object sender, EventArgs e)
-        {
-            Refresh2();
-        }
-
-
-        bool isLoading;
-
-        void Refresh2()
-        {
-            if (tbName.Length == 0)
-            {
-                return;
-            }
-            this.dgvMain.DataSource = null;
-            this.dgvMain.Columns.Clear();
-            if (Title.IndexOf('[') != -1)
-            {
-                Title = Title.Remove(Title.IndexOf('['));
-            }
-            Title = Title + "[" + tbName + "]";
-            if (Sql.Length == 0)
-            {
-                Sql = "select * from [" + this.tbName + "]";
-            }
-            System.Data.DataTable tb = db.DBTable(Sql);
-            System.Data.DataView dv = tb.DefaultView;
-            if (tb.Columns.Contains("ID"))
-            {
-                dv.Sort = "ID";
-                tb = dv.ToTable();
-            }
-            else if (tb.Columns.Contains("Sort"))
-            {
-                dv.Sort = "Sort";
-                tb = dv.ToTable();
-            }
-
-
-
-            ArrayList fields = new ArrayList();
-            fields.Add("ID20");
-            fields.Add("id20");
-            fields.Add("ID2");
-            fields.Add("id2");
-            fields.Add("ID");
-            fields.Add("id");
-            fields.Add("编号");
-            foreach (System.Data.DataColumn col in tb.Columns)
-            {
-                if (!fields.Contains(col.ColumnName))
-                {
-                    fields.Add(col.ColumnName);
-                }
-            }
-
-            foreach (object fieldname in fields)
-            {
-                if (tb.Columns.Contains(fieldname.ToString()))
-                {
-                    System.Data.DataColumn dc = tb.Columns[fieldname.ToString()];
-                    if (dc.Unique || dc.AutoIncrement)
-                    {
-                        IDColName = dc.ColumnName;
-                        break;
-                    }
-
-                    string sswhere = Sql.Substring(Sql.ToLower().IndexOf("from"));
-                    if (sswhere.ToLower().IndexOf("order by") != -1)
-                    {
-                        sswhere = sswhere.Remove(sswhere.ToLower().IndexOf("order by"));
-                    }
-                    object obj1 = db.FirstValue("select count(" + dc.ColumnName + ")" + sswhere);
-                    object obj2 = db.FirstValue("select count(distinct " + dc.ColumnName + ") " + sswhere);
-                    if (obj1.ToString() == obj2.ToString())
-                    {
-                        IDColName = dc.ColumnName;
-                        break;
-                    }
-                }
-            }
-
-            this.dgvMain.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.EnableResizing;
-            this.dgvMain.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
-            isLoading = true;
-            this.dgvMain.DataSource = tb;
-            isLoading = false;
-
-            this.dgvMain.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders;
-            this.dgvMain.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
-
-
-            //set colors
-            if (IDColName.Length > 0)
-            {
-                DataGridViewCellStyle gray = new DataGridViewCellStyle();
-                gray.BackColor = Color.Gray;
-                this.dgvMain.Columns[IDColName].ReadOnly = true;
-                this.dgvMain.Columns[IDColName].DefaultCellStyle = gray;
-            }
-            
-            if (htColumnNames != null)
-            {
-                foreach (DataGridViewColumn dgvc in this.dgvMain.Columns)
-                {
-                    if (htColumnNames.Contains(dgvc.Name))
-                    {
-                        string str = htColumnNames[dgvc.Name].ToString();
-                        if (str.Length == 0)
-                        {
-                            dgvc.Visible = false;
-                        }
-                        else
-                        {
-                            dgvc.HeaderText = str;
-                        }
-                    }
-
-                }
-            }
-
-
-
-            WinFormMethod winm1 = new WinFormMethod();
-
-            this.Width = 30 + winm1.getDGVDataAreaWidth(this.dgvMain,1000,200);
-            this.Height = 100 + winm1.getDGVDataAreaHeight(this.dgvMain, 800, 200);
-        }
-
-        private void toolStripButton1_Click(object sender, EventArgs e)
-        {
-            if(this.dgvMain.DataSource.GetType()!=typeof(System.Data.DataTable))
-            {
-                this.dgvMain.Rows.Add();
-                return;
-            }
-            System.Data.DataTable tb = (System.Data.DataTable)this.dgvMain.DataSource;
-            if (IDColName == "")
-            {
-                if (Interop.Office.Core.StringOperate.Alert("此表没有标识列，无法新建行，要自动添加标识列以完成新建行吗？", "提示"
-                    , MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-                {
-                    this.toolAddID20Col.PerformClick();
-                }
-            }
-
-            //record selected row
-            int selectedRowIndex1 = -1;
-            DataGridViewRow selectedDGVRow = null;
-            if (this.dgvMain.SelectedRows.Count > 0)
-            {
-                selectedDGVRow = this.dgvMain.SelectedRows[0];
-                selectedRowIndex1 = selectedDGVRow.Index;
-            }
-
-            
-
-            ArrayList alFields = new ArrayList();
-            ArrayList alValues = new ArrayList();
-
-            foreach (System.Data.DataColumn dc in tb.Columns)
-            {
-                if (!dc.AutoIncrement && dc.ColumnName.ToLower() != "id" && dc.ColumnName.ToLower() != "id20")
-                {
-                    object objVal = "";
-                    if (selectedDGVRow != null)
-                    {
-                        objVal = selectedDGVRow.Cells[dc.ColumnName].Value;
-                    }
-                    else
-                    {
-                        if (dc.DataType == typeof(string))
-                        {
-                            objVal = "";
-                        }
-                        else if (dc.DataType == typeof(Int16) || dc.DataType == typeof(Int32) || dc.DataType == typeof(Int64))
-                        {
-                            object objmax = db.FirstValue("select max(" + dc.ColumnName + ") from [" + tbName + "]");
-                            if (objmax == null || objmax.ToString().Length == 0)
-                            {
-                                alValues.Add(1);
-                            }
-                            else
-                            {
-                                alValues.Add(Convert.ToInt32(objmax) + 1);
-                            }
-                            alFields.Add(dc.ColumnName);
-    
-                            continue;
-                        }
-                        else if (dc.DataType == typeof(double) || dc.DataType == typeof(float) || dc.DataType == typeof(decimal))
-                        {
-                            objVal = 0.0;
-                        }
-                        else if (dc.DataType == typeof(bool))
-                        {
-                            objVal = false;
-                        }
-                        else if (dc.DataType == typeof(DateTime))
-                        {
-                            objVal = System.DateTime.Now;
-                        }
-                    }                        
-                    alValues.Insert(0, objVal);
-                    alFields.Insert(0, dc.ColumnName);
-                }
-                 
-            }
-
-
-            if (Sql.Length > 0)
-            {
-                int wherePosition = Sql.ToLower().IndexOf("where");
-                if (wherePosition != -1)
-                {
-                    string sswhere = Sql.Substring(wherePosition + 5);
-                    int groupbyPosition = sswhere.ToLower().IndexOf("group by");
-                    if (groupbyPosition != -1)
-                    {
-                        sswhere = sswhere.Remove(groupbyPosition);
-                    }
-
-                    int orderbyPosition = sswhere.ToLower().IndexOf("order by");
-                    if (orderbyPosition != -1)
-                    {
-                        sswhere = sswhere.Remove(orderbyPosition);
-                    }
-
-
-
-                    sswhere = System.Text.RegularExpressions.Regex.Replace(sswhere, @"\b(and|AND|or|OR)\b", ",").Replace("[", "").Replace("]", "").Replace("(", "").Replace(")", "").Replace("'", "").Replace("like", "=").Replace("LIKE", "=").Replace("%", "");
-                    String[] swhere = sswhere.Split(new char[] { ',', '=' });
-
-                    for (int k = 0; k < swhere.Length; k = k + 2)
-                    {
-                   
-                        try
-                        {
-                            string ssfield = swhere[k].TrimStart().TrimEnd();
-                            if(!tb.Columns.Contains(ssfield))
-                            {
-                                continue;
-                            }
-                            string ssvalue=swhere[k+1].TrimStart().TrimEnd();
-
-                            int index1 = alFields.IndexOf(ssfield);
-                            if (index1 ==- 1)
-                            {
-                                alFields.Add(ssfield);
-                                alValues.Add(SerializeInfo.ToType(tb.Columns[ssfield].DataType , ssvalue));
-                    
-                            }
-                            else
-                            {
-                                alValues[index1] = SerializeInfo.ToType(tb.Columns[ssfield].DataType, ssvalue);
-                            }
-
-                        }
-                        catch { }
-
-                    }
-                }
-            }
-
-  
-
-            if (alValues.Count == 0)
-            {
-                return;
-            }
-
-            int count = alValues.Count;
-            int result;
-
-            while (true)
-            {
-                string ss = "insert into [" + tbName + "](";
-                for (int k = 0; k < count; k++)
-                {
-                    ss += "[" + alFields[k].ToString() + "],";
-                }
-                ss = ss.TrimEnd(new char[] { ',' });
-                ss += ") values(";
-                for (int k = 0; k < count; k++)
-                {
-                    ss += "@" + alFields[k].ToString() + ",";
-                }
-                ss = ss.TrimEnd(new char[] { ',' });
-                ss += ")";
-                SerializeInfo si = new SerializeInfo();
-                result = -1;
-                try
-                {
-                    result = db.Excute(ss, si.ArrayListToArr(alFields), si.ArrayListToObj(alValues));
-                }
-                catch
-                {
-                    count--;
-                    if (count >= 1)
-                    {
-                        continue;
-                    }
-                }
-                break;
-            }
-
-            if (result == 1)
-            {
-                Refresh2();
-                if(selectedRowIndex1>=0)
-                {
-                    this.dgvMain.ClearSelection();
-                    this.dgvMain.Rows[selectedRowIndex1].Selected = true;
-                }
-            }
-            else
-            {
-                StringOperate.Alert("修改失败!受影响的行数:" + result.ToString());
-            }
-        }
-
-        private void toolStripButton2_Click(object sender, EventArgs e)
-        {
-            if (this.dgvMain.SelectedRows.Count <= 0)
-            {
-                return;
-            }
-            if (IDColName == "")
-            {
-                StringOperate.Alert("没法修改,没有Id 列");
-                return;
-            }
-            int totalnum = 0;
-            int count = this.dgvMain.SelectedRows.Count;
-            for (int i = 0; i < count; i++)
-            {
-                DataGridViewRow dgr = dgvMain.SelectedRows[i];
-                
-                string ss = "delete from [" + tbName + "] where [" + IDColName + "]=@" + IDColName;
-                int result = db.Excute(ss, new string[] { "@" + IDColName }, new object[] { dgr.Cells[IDColName].Value });
-                totalnum += result;
-            }
-            if(totalnum>0)
-            {
-                Refresh2();
-            }
-            else
-            {
-                StringOperate.Alert("修改失败!受影响的行数:0");
-            }
-        }
-
-        private void dataGridViewMain_CellValueChanged(object sender, DataGridViewCellEventArgs e)
-        {
-            if (isLoading)
-            {
-                return;
-            }
-
-            if (e.RowIndex == -1 || e.ColumnIndex == -1)
-            {
-                return;
-            }
-
-            string colName = dgvMain.Columns[e.ColumnIndex].Name;
-
-            DataGridViewCell dgvCell = dgvMain.Rows[e.RowIndex].Cells[e.ColumnIndex];
-            string keyColName = IDColName;
-            if (IDColName == "")
-            {
-
-                foreach (DataGridViewColumn dgvColumn in dgvMain.Columns)
-                {
-                    string name1 = dgvColumn.Name;
-                    if (name1 != colName)
-                    {
-                        object objVal = dgvMain.Rows[e.RowIndex].Cells[name1].Value;
-                        if (db.FirstValue("select count(*) from [" + tbName + "] where [" + name1 + "]=@" + name1,
-                                new string[] { "@" + name1 },
-                                new object[] { objVal }).ToString() == "1")
-                        {
-                            keyColName = name1;
-                            break;
-                        }
-                    }
-                }
-            }
-            if (keyColName.Length == 0)
-            {
-                StringOperate.Alert("没法修改,没有Id 列");
-                return;
-            }
-            string ss = "update [" + tbName + "] set [" + colName + "] = @" + colName + " where " + keyColName + "=@" + keyColName;
-            int result = db.Excute(ss, new string[] { "@" + colName, "@" + keyColName }, new object[] { dgvCell.Value, dgvMain.Rows[e.RowIndex].Cells[keyColName].Value });
-            if (result != 1)
-            {
-
-                StringOperate.Alert("Error:" + result.ToString());
-            }
-        }
-
-        private void toolAddCol_Click(object sender, EventArgs e)
-        {
-            string ss = " NVARCHAR (40) NULL";
-            if (toolcmbTypeList.Text== "文本")
-            {
-                ss = " NVARCHAR (50) NULL";
-            }
-            else if (toolcmbTypeList.Text == "整数")
-            {
-                ss = " int null";
-            }
-            else if (toolcmbTypeList.Text == "小数")
-            {
-                ss = " real";
-            }
-            else if (toolcmbTypeList.Text == "备注")
-            {
-                ss = " ntext null";
-            }
-            else if (toolcmbTypeList.Text == "是否")
-            {
-                ss = " bit null default 1";
-            }
-            else if (toolcmbTypeList.Text == "新ID列")
-            {
-
-                int intid = 1;
-                string strcol = "ID";
-                while(this.dgvMain.Columns.Contains(strcol))
-                {
-                    intid++;
-                    strcol = "ID" + intid.ToString();
-                }
-                toolTxtColName.Text = strcol;
-                toolcmbTypeList.Text = "自动增加";
-                ss = "  autoincrement(1)";
-            }
-            else if (toolcmbTypeList.Text == "自动增加")
-            {
-                ss = "  autoincrement(1)";
-            }
-
-            string colname = toolTxtColName.Text;
-            if (colname.Length == 0)
-            {
-                StringOperate.Alert("请输入列的名称!");
-                return;
-            }
-
-            if (this.dgvMain.Columns.Contains(colname))
-            {
-                StringOperate.Alert("此名称[" + colname + "] 已经存在,请重新输入!");
-                return;
-
-            }
-
-            string strsql = "ALTER TABLE [" + tbName + "] ADD [" + colname + "]" + ss;
-            db.Excute(strsql);
-            Refresh2();
-
-
-        }
-
-        private void toolAddID20Col_Click(object sender, EventArgs e)
-        {
-            if(this.dgvMain.Columns.Contains("ID20"))
-            {
-                db.Excute("alter table [" + tbName + "] drop column [ID20]");
-                Refresh2();
-            }
-
-
-            this.toolTxtColName.Text = "ID20";
-            this.toolcmbTypeList.Text = "自动增加";
-            this.toolAddCol_Click(null,null);
-        }
-
-        private void toolDeleteCol_Click(object sender, EventArgs e)
-        {
-            if (this.dgvMain.SelectedCells.Count == 0)
-            {
-                StringOperate.Alert("请点击选中要删除的列!");
-                return;
-            }
-            DataGridViewCell dgvc = this.dgvMain.SelectedCells[0];
-            string colname = this.dgvMain.Columns[dgvc.ColumnIndex].Name;
-            if (colname == IDColName)
-            {
-                StringOperate.Alert("无法删除索引列!");
-                return;
-            }
-            if (StringOperate.Alert("确实要删除数据列:" + colname + " 吗?", "删除确认",
-                MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-            {
-                string strsql = "ALTER TABLE [" + tbName + "] DROP COLUMN [" + colname + "]";
-                db.Excute(strsql);
-                Refresh2();
-            }
-        }
-
-        private void 设此列为主键ToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            if (this.dgvMain.SelectedCells.Count == 0)
-            {
-                StringOperate.Alert("请点击选中要删除的列!");
-                return;
-            }
-            DataGridViewCell dgvc = this.dgvMain.SelectedCells[0];
-            string colname = this.dgvMain.Columns[dgvc.ColumnIndex].Name;
-
-            db.Excute("alter table [" + tbName + "] add primary key(" + colname + ")");
-        }
-
-        private void 列值替换工具ToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            if (this.dgvMain.SelectedCells.Count == 0)
-            {
-                StringOperate.Alert("请点击选中要操作的列!");
-                return;
-            }
-            DataGridViewCell dgvc = this.dgvMain.SelectedCells[0];
-            string colname = this.dgvMain.Columns[dgvc.ColumnIndex].Name;
-            StrReplace sr = new StrReplace(this.dgvMain, colname);
-            sr.Show();
-
-        }
-
-
-        private void btnSaveTable_Click(object sender, EventArgs e)
-        {
-            SaveFileDialog sf = new SaveFileDialog();
-            sf.AddExtension = true;
-            sf.FileName = this.tbName;
-            sf.DefaultExt = ".dat";
-            sf.Filter = "dat files|*.dat|all files|*.*";
-
-            if (sf.ShowDialog() == DialogResult.OK)
-            {
-                SaveTable(sf.FileName);
-            }
-
-
-
-        }
+        #region Windows 窗体设计器生成的代码
 
         /// <summary>
-        /// 备份表到文件(.xml 或 .dat)
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
         /// </summary>
-        internal void SaveTable(string fileName)
+        private void InitializeComponent()
         {
-            string fileNameandPath = fileName;
+            this.components = new System.ComponentModel.Container();
+            this.dgvMain = new System.Windows.Forms.DataGridView();
+            this.contextMenu1 = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.新建行ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolDeleteRow = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolDeleteCol = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+            this.设此列为主键ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMgr = new System.Windows.Forms.ToolStrip();
+            this.toolAddRow = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolTxtColName = new System.Windows.Forms.ToolStripTextBox();
+            this.toolcmbTypeList = new System.Windows.Forms.ToolStripComboBox();
+            this.toolAddCol = new System.Windows.Forms.ToolStripButton();
+            this.toolAddID20Col = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.btnSaveTable = new System.Windows.Forms.ToolStripButton();
+            this.btnLoadTable = new System.Windows.Forms.ToolStripButton();
+            this.toolRefresh = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton3 = new System.Windows.Forms.ToolStripButton();
+            this.toolExcuteTxtSql = new System.Windows.Forms.ToolStripButton();
+            this.toolStripMD = new System.Windows.Forms.ToolStrip();
+            this.toolbtnLoadTables = new System.Windows.Forms.ToolStripButton();
+            this.toolcmb1 = new System.Windows.Forms.ToolStripComboBox();
+            this.tooltxtSql = new System.Windows.Forms.ToolStripTextBox();
+            this.toolExcuteSql = new System.Windows.Forms.ToolStripButton();
+            this.toolCreateMinMax = new System.Windows.Forms.ToolStripButton();
+            this.列值替换工具ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvMain)).BeginInit();
+            this.contextMenu1.SuspendLayout();
+            this.toolStripMgr.SuspendLayout();
+            this.toolStripMD.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // dgvMain
+            // 
+            this.dgvMain.AllowUserToAddRows = false;
+            this.dgvMain.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dgvMain.ContextMenuStrip = this.contextMenu1;
+            this.dgvMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dgvMain.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dgvMain.Location = new System.Drawing.Point(0, 50);
+            this.dgvMain.Name = "dataGridViewMain";
+            this.dgvMain.RowTemplate.Height = 23;
+            this.dgvMain.Size = new System.Drawing.Size(918, 338);
+            this.dgvMain.TabIndex = 2;
+            this.dgvMain.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewMain_CellValueChanged);
+            // 
+            // contextMenu1
+            // 
+            this.contextMenu1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.新建行ToolStripMenuItem,
+            this.toolStripSeparator4,
+            this.toolDeleteRow,
+            this.toolDeleteCol,
+            this.toolStripSeparator3,
+            this.设此列为主键ToolStripMenuItem,
+            this.列值替换工具ToolStripMenuItem});
+            this.contextMenu1.Name = "contextMenu1";
+            this.contextMenu1.Size = new System.Drawing.Size(153, 148);
+            // 
+            // 新建行ToolStripMenuItem
+            // 
+            this.新建行ToolStripMenuItem.Image = global::GearDesign.Properties.Resources.file;
+            this.新建行ToolStripMenuItem.Name = "新建行ToolStripMenuItem";
+            this.新建行ToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
+            this.新建行ToolStripMenuItem.Text = "新建行";
+            this.新建行ToolStripMenuItem.Click += new System.EventHandler(this.toolStripButton1_Click);
+            // 
+            // toolStripSeparator4
+            // 
+            this.toolStripSeparator4.Name = "toolStripSeparator4";
+            this.toolStripSeparator4.Size = new System.Drawing.Size(149, 6);
+            // 
+            // toolDeleteRow
+            // 
+            this.toolDeleteRow.Image = global::GearDesign.Properties.Resources.delete;
+            this.toolDeleteRow.Name = "toolDeleteRow";
+            this.toolDeleteRow.Size = new System.Drawing.Size(152, 22);
+            this.toolDeleteRow.Text = "删除行";
+            this.toolDeleteRow.Click += new System.EventHandler(this.toolStripButton2_Click);
+            // 
+            // toolDeleteCol
+            // 
+            this.toolDeleteCol.Image = global::GearDesign.Properties.Resources.delete2;
+            this.toolDeleteCol.Name = "toolDeleteCol";
+            this.toolDeleteCol.Size = new System.Drawing.Size(152, 22);
+            this.toolDeleteCol.Text = "删除列";
+            this.toolDeleteCol.Click += new System.EventHandler(this.toolDeleteCol_Click);
+            // 
+            // toolStripSeparator3
+            // 
+            this.toolStripSeparator3.Name = "toolStripSeparator3";
+            this.toolStripSeparator3.Size = new System.Drawing.Size(149, 6);
+            // 
+            // 设此列为主键ToolStripMenuItem
+            // 
+            this.设此列为主键ToolStripMenuItem.Image = global::GearDesign.Properties.Resources.Key;
+            this.设此列为主键ToolStripMenuItem.Name = "设此列为主键ToolStripMenuItem";
+            this.设此列为主键ToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
+            this.设此列为主键ToolStripMenuItem.Text = "设此列为主键";
+            this.设此列为主键ToolStripMenuItem.Click += new System.EventHandler(this.设此列为主键ToolStripMenuItem_Click);
+            // 
+            // toolStripMgr
+            // 
+            this.toolStripMgr.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolAddRow,
+            this.toolStripSeparator1,
+            this.toolTxtColName,
+            this.toolcmbTypeList,
+            this.toolAddCol,
+            this.toolAddID20Col,
+            this.toolStripSeparator2,
+            this.btnSaveTable,
+            this.btnLoadTable,
+            this.toolRefresh,
+            this.toolStripButton3,
+            this.toolExcuteTxtSql});
+            this.toolStripMgr.Location = new System.Drawing.Point(0, 25);
+            this.toolStripMgr.Name = "toolStripMgr";
+            this.toolStripMgr.Size = new System.Drawing.Size(918, 25);
+            this.toolStripMgr.TabIndex = 4;
+            this.toolStripMgr.Text = "toolStrip1";
+            // 
+            // toolAddRow
+            // 
+            this.toolAddRow.Image = global::GearDesign.Properties.Resources.file;
+            this.toolAddRow.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolAddRow.Name = "toolAddRow";
+            this.toolAddRow.Size = new System.Drawing.Size(64, 22);
+            this.toolAddRow.Text = "新建行";
+            this.toolAddRow.Click += new System.EventHandler(this.toolStripButton1_Click);
+            // 
+            // toolStripSeparator1
+            // 
+            this.toolStripSeparator1.Name = "toolStripSeparator1";
+            this.toolStripSeparator1.Size = new System.Drawing.Size(6, 25);
+            // 
+            // toolTxtColName
+            // 
+            this.toolTxtColName.Name = "toolTxtColName";
+            this.toolTxtColName.Size = new System.Drawing.Size(80, 25);
+            this.toolTxtColName.TextBox.MinimumSize = this.toolTxtColName.Size;//Mono 按文字定宽
+            this.toolTxtColName.ToolTipText = "列名称";
+            // 
+            // toolcmbTypeList
+            // 
+            this.toolcmbTypeList.DropDownWidth = 120;
+            this.toolcmbTypeList.Items.AddRange(new object[] {
+            "文本",
+            "整数",
+            "小数",
+            "备注",
+            "是否",
+            "自动增加",
+            "新ID列"});
+            this.toolcmbTypeList.Name = "toolcmbTypeList";
+            this.toolcmbTypeList.Size = new System.Drawing.Size(85, 25);
+            this.toolcmbTypeList.Text = "选择类型";
+            this.toolcmbTypeList.ToolTipText = "列类型";
+            // 
+            // toolAddCol
+            // 
+            this.toolAddCol.Image = global::GearDesign.Properties.Resources.add;
+            this.toolAddCol.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolAddCol.Name = "toolAddCol";
+            this.toolAddCol.Size = new System.Drawing.Size(64, 22);
+            this.toolAddCol.Text = "新建列";
+            this.toolAddCol.Click += new System.EventHandler(this.toolAddCol_Click);
+            // 
+            // toolAddID20Col
+            // 
+            this.toolAddID20Col.Image = global::GearDesign.Properties.Resources.add;
+            this.toolAddID20Col.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolAddID20Col.Name = "toolAddID20Col";
+            this.toolAddID20Col.Size = new System.Drawing.Size(88, 22);
+            this.toolAddID20Col.Text = "新建标识列";
+            this.toolAddID20Col.Click += new System.EventHandler(this.toolAddID20Col_Click);
+            // 
+            // toolStripSeparator2
+            // 
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            this.toolStripSeparator2.Size = new System.Drawing.Size(6, 25);
+            // 
+            // btnSaveTable
+            // 
+            this.btnSaveTable.Image = global::GearDesign.Properties.Resources.backup_16x16;
+            this.btnSaveTable.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnSaveTable.Name = "btnSaveTable";
+            this.btnSaveTable.Size = new System.Drawing.Size(64, 22);
+            this.btnSaveTable.Text = "备份表";
+            this.btnSaveTable.Click += new System.EventHandler(this.btnSaveTable_Click);
+            // 
+            // btnLoadTable
+            // 
+            this.btnLoadTable.Image = global::GearDesign.Properties.Resources.restore_16x16;
+            this.btnLoadTable.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnLoadTable.Name = "btnLoadTable";
+            this.btnLoadTable.Size = new System.Drawing.Size(64, 22);
+            this.btnLoadTable.Text = "还原表";
+            this.btnLoadTable.Click += new System.EventHandler(this.btnLoadTable_Click);
+            // 
+            // toolRefresh
+            // 
+            this.toolRefresh.Name = "toolRefresh";
+            this.toolRefresh.Size = new System.Drawing.Size(6, 25);
+            // 
+            // toolStripButton3
+            // 
+            this.toolStripButton3.Image = global::GearDesign.Properties.Resources.refresh;
+            this.toolStripButton3.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripButton3.Name = "toolStripButton3";
+            this.toolStripButton3.Size = new System.Drawing.Size(52, 22);
+            this.toolStripButton3.Text = "刷新";
+            this.toolStripButton3.Click += new System.EventHandler(this.toolStripButton3_Click);
+            // 
+            // toolExcuteTxtSql
+            // 
+            this.toolExcuteTxtSql.Image = global::GearDesign.Properties.Resources.ok_16x16;
+            this.toolExcuteTxtSql.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolExcuteTxtSql.Name = "toolExcuteTxtSql";
+            this.toolExcuteTxtSql.Size = new System.Drawing.Size(76, 22);
+            this.toolExcuteTxtSql.Text = "执行命令";
+            this.toolExcuteTxtSql.Click += new System.EventHandler(this.toolExcuteTxtSql_Click);
+            // 
+            // toolStripMD
+            // 
+            this.toolStripMD.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolbtnLoadTables,
+            this.toolcmb1,
+            this.tooltxtSql,
+            this.toolExcuteSql,
+            this.toolCreateMinMax});
+            this.toolStripMD.Location = new System.Drawing.Point(0, 0);
+            this.toolStripMD.Name = "toolStripMD";
+            this.toolStripMD.Size = new System.Drawing.Size(918, 25);
+            this.toolStripMD.TabIndex = 5;
+            this.toolStripMD.Text = "toolStrip1";
+            // 
+            // toolbtnLoadTables
+            // 
+            this.toolbtnLoadTables.Image = global::GearDesign.Properties.Resources.Excel;
+            this.toolbtnLoadTables.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbtnLoadTables.Name = "toolbtnLoadTables";
+            this.toolbtnLoadTables.Size = new System.Drawing.Size(88, 22);
+            this.toolbtnLoadTables.Text = "加载所有表";
+            this.toolbtnLoadTables.Click += new System.EventHandler(this.toolStripButton1_Click_1);
+            // 
+            // toolcmb1
+            // 
+            this.toolcmb1.DropDownHeight = 240;
+            this.toolcmb1.DropDownWidth = 200;
+            this.toolcmb1.IntegralHeight = false;
+            this.toolcmb1.Name = "toolcmb1";
+            this.toolcmb1.Size = new System.Drawing.Size(121, 25);
+            this.toolcmb1.SelectedIndexChanged += new System.EventHandler(this.toolStripComboBox1_SelectedIndexChanged);
+            // 
+            // tooltxtSql
+            // 
+            this.tooltxtSql.Name = "tooltxtSql";
+            this.tooltxtSql.Size = new System.Drawing.Size(360, 25);
+            this.tooltxtSql.TextBox.MinimumSize = this.tooltxtSql.Size;//Mono 按文字定宽
+            // 
+            // toolExcuteSql
+            // 
+            this.toolExcuteSql.Image = global::GearDesign.Properties.Resources.ok_16x16;
+            this.toolExcuteSql.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolExcuteSql.Name = "toolExcuteSql";
+            this.toolExcuteSql.Size = new System.Drawing.Size(70, 22);
+            this.toolExcuteSql.Text = "执行Sql";
+            this.toolExcuteSql.Click += new System.EventHandler(this.toolStripButton2_Click_1);
+            // 
+            // toolCreateMinMax
+            // 
+            this.toolCreateMinMax.Image = global::GearDesign.Properties.Resources.Copy;
+            this.toolCreateMinMax.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolCreateMinMax.Name = "toolCreateMinMax";
+            this.toolCreateMinMax.Size = new System.Drawing.Size(121, 22);
+            this.toolCreateMinMax.Text = "创建min和max列";
+            this.toolCreateMinMax.Click += new System.EventHandler(this.toolCreateMinMax_Click);
+            // 
+            // 列值替换工具ToolStripMenuItem
+            // 
+            this.列值替换工具ToolStripMenuItem.Name = "列值替换工具ToolStripMenuItem";
+            this.列值替换工具ToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
+            this.列值替换工具ToolStripMenuItem.Text = "列值替换工具";
+            this.列值替换工具ToolStripMenuItem.Click += new System.EventHandler(this.列值替换工具ToolStripMenuItem_Click);
+            // 
+            // DisplayTable
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(918, 388);
+            this.Controls.Add(this.dgvMain);
+            this.Controls.Add(this.toolStripMgr);
+            this.Controls.Add(this.toolStripMD);
+            this.Name = "DisplayTable";
+            this.ShowIcon = false;
+            this.Text = "数据表查看器";
+            this.Load += new System.EventHandler(this.DisplayTable_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.dgvMain)).EndInit();
+            this.contextMenu1.ResumeLayout(false);
+            this.toolStripMgr.ResumeLayout(false);
+            this.toolStripMgr.PerformLayout();
+            this.toolStripMD.ResumeLayout(false);
+            this.toolStripMD.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
 
-            backMethod bm1 = new backMethod();
-            System.Data.DataTable tb = db.DBTable("select * from [" + this.tbName + "]");
-            if (fileName.ToLower().EndsWith(".xml"))
-            {
-                System.Data.DataSet ds1 = new System.Data.DataSet();
-                ds1.Tables.Add(tb);
-                ds1.WriteXml(fileName, System.Data.XmlWriteMode.IgnoreSchema);
-                return;
-            }
-
-            string ss = bm1.ChangeTBToString(tb);
-            bm1.WriteTextFileCreate(fileName, ss, Encoding.UTF8);
         }
-
-        private void btnLoadTable_Click(object sender, EventArgs e)
-        {
-            OpenFileDialog op = new OpenFileDialog();
-
-            op.Filter = "dat files|*.dat|all files|*.*";
-            op.Multiselect = true;
-            if (op.ShowDialog() == DialogResult.OK)
-            {
-                string[] fns = op.FileNames;
-                if (fns == null || fns.Length == 0)
-                {
-                    return;
-                }
-
-                if (StringOperate.Alert("确实要覆盖数据库中现有的表吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
-                {
-                    return;
-                }
-
-
-                StringOperate.Alert(LoadTables(fns));
-            }
-
-        }
-
-
-
-
-        /// <summary>
-        /// 从 .dat 文件还原表, 表名为文件名
-        /// </summary>
-        internal string LoadTables(string[] fns)
-        {
-            string result1 = "";
-            backMethod bm1 = new backMethod();
-            foreach (string fn1 in fns)
-            {
-
-                string tbname1 = System.IO.Path.GetFileNameWithoutExtension(fn1.Substring(fn1.LastIndexOfAny(new char[] { '\\', '/' }) + 1));
-
-                bool bComplete = false;
-                System.Data.DataTable tb = bm1.readDatFileToTB(fn1, ref bComplete);
-
-                int intInsertedTimes = db.CreateTable(tb, tbname1);
-                string[] arrLens = { "150", "100", "50", "20" };
-                foreach (System.Data.DataColumn col in tb.Columns)
-                {
-                    if (col.DataType == typeof(string))
-                    {
-                        foreach (string len in arrLens)
-                        {
-                            try
-                            {
-                                db.Excute("alter table [" + tbname1 + "] alter column [" + col.ColumnName + "] varchar(" + len + ") null");
-                            }
-                            catch
-                            {
-                                break;
-                            }
-                        }
-                    }
-                }
-                result1 += "【" + tbname1 + "】成功插入：" + intInsertedTimes + " 行数据！" + Environment.NewLine;
-            }
-            return result1;
-        }
-
-        private void toolStripButton1_Click_1(object sender, EventArgs e)
-        {
-            toolcmb1.Items.Clear();
-
-            foreach (object tbName in db.GetAllTableNames())
-            {
-                toolcmb1.Items.Add(tbName.ToString());
-            }
-            this.toolStripMgr.Enabled = true;
-
-            this.bCanEditColumn = true;
-            this.bCanEditRow = true;
-            this.toolAddRow.Enabled = this.toolDeleteRow.Enabled = true;
-            this.toolAddCol.Enabled = this.toolDeleteCol.Enabled = true;
-        }
-
-        private void toolStripComboBox1_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            string ss = toolcmb1.SelectedItem.ToString();
-            this.tbName = ss;
-            IDColName = "";
-            Sql = "";
-            this.htColumnNames = null; 
-            Refresh2();
-        }
-
-        private void toolStripButton2_Click_1(object sender, EventArgs e)
-        {
-            string newSql = this.tooltxtSql.Text.Replace(" tb ", " " + this.tbName + " ");
-            newSql = newSql.Replace(" table ", " " + this.tbName + " ");
-            if (newSql.ToLower().TrimStart().StartsWith("select"))
-            {
-                Sql = newSql;
-                Refresh2();
-                return;
-            }
-            int result=db.Excute(newSql);
-            StringOperate.Alert("受影响的行数:" + result.ToString());         
-
-
-        }
-
-        private void toolExcuteTxtSql_Click(object sender, EventArgs e)
-        {
-            OpenFileDialog op = new OpenFileDialog();
-            op.Filter = "txt files(单行执行)|*.txt|sql files(多行执行)|*.sql|all files|*.*";
-            if (op.ShowDialog() == DialogResult.OK)
-            {
-                if (StringOperate.Alert("确实要执行选中的Sql语句吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-                {
-
-
-                    StringOperate.Alert("操作完毕！" + ExcuteSqlFile(op.FileName));
-                }
-            }
-        }
-
-
-        /// <summary>
-        /// 执行文件中的 Sql: .txt 每行一句, .sql 整个文件一次; 返回未执行的语句及原因
-        /// </summary>
-        internal string ExcuteSqlFile(string fileName)
-        {
-            string errors = "";
-            StringOperate so1 = new StringOperate();
-            string ssExt = System.IO.Path.GetExtension(fileName).ToLower();
-            if (ssExt == ".txt")
-            {
-                string[] sqls = so1.ReadTextFile(fileName, null, true).ToArray();
-                foreach (string sql in sqls)
-                {
-                    if (sql.Length > 0)
-                    {
-                        try
-                        {
-                            db.Excute(sql);
-                        }
-                        catch (Exception ex)
-                        {
-                            errors += Environment.NewLine + sql + ": " + ex.Message;
-                        }
-                    }
-                }
-            }
-            else if (ssExt == ".sql")
-            {
-                string str = so1.ReadTextFile(fileName, null);
-                if (str.Length > 0)
-                {
-                    db.Excute(str);
-                }
-            }
-            else
-            {
-                errors = Environment.NewLine + "只执行 .txt 或 .sql 文件";
-            }
-            return errors;
-        }
-
-        private void toolStripButton1_Click_2(object sender, EventArgs e)
-        {
-
-            string tablename = this.tbName;
-
-            System.Data.DataTable tb = db.DBTable("select * from [" + tablename + "]");
-            for (int i = 0; i < tb.Rows.Count; i++)
-            {
-                object id20 = tb.Rows[i]["ID20"];
-                object blot = tb.Rows[i]["b"];
-                db.Excute("delete from [" + tablename + "] where b=@b and [ID20]>@ID20",
-                    new string[] { "@b", "@ID20" }, new object[] { blot, id20 });
-            }
-        }
-
-        private void toolStripButton2_Click_2(object sender, EventArgs e)
-        {
-            string tablename = this.tbName;
-
-            string lengthtable = "BlotGB5780_86_length";
-
-            System.Data.DataTable tb = db.DBTable("select * from [" + tablename + "]");
-            for (int i = 0; i < tb.Rows.Count; i++)
-            {
-                object id20 = tb.Rows[i]["ID20"];
-
-                object d1 = tb.Rows[i]["d"];
-
-                object length = tb.Rows[i]["length"];
-
-                string strwhere = " from [" + lengthtable + "] where d=@d and length=@length";
-                object objCount = db.FirstValue("select count(*)" + strwhere,
-                    new string[] { "@d", "@length" }, new object[] { d1, length });
-                if (objCount != null && objCount != DBNull.Value && Convert.ToInt32(objCount) > 0)
-                {
-                    object b1 = db.FirstValue("select b" + strwhere,
-                        new string[] { "@d", "@length" }, new object[] { d1, length });
-                    db.Excute("update [" + tablename + "] set b=@b where ID20=@ID20",
-                        new string[] { "@b", "@ID20" }, new object[] { b1, id20 });
-                }
-            }
-        }
-
-        private void toolCreateMinMax_Click(object sender, EventArgs e)
-        {
-            string tablelength = this.tbName + "_length";
-            if (!this.dgvMain.Columns.Contains("min"))
-            {
-
-                this.toolTxtColName.Text = "min";
-                this.toolcmbTypeList.Text = "整数";
-                this.toolAddCol.PerformClick();
-
-                this.toolTxtColName.Text = "max";
-                this.toolcmbTypeList.Text = "整数";
-                this.toolAddCol.PerformClick();
-
-                foreach (DataGridViewRow dgr in this.dgvMain.Rows)
-                {
-                    object d = dgr.Cells["d"].Value;
-                    object objMin = db.FirstValue("select min(length) from [" + tablelength + "] where [d]=@d", new string[] { "@d" }, new object[] { d });
-                    object objMax = db.FirstValue("select max(length) from [" + tablelength + "] where [d]=@d", new string[] { "@d" }, new object[] { d });
-
-
-
-                    object id = dgr.Cells[this.IDColName].Value;
-                    db.Excute("update [" + this.tbName + "] set [min]=@min where [" + this.IDColName + "] =@" + this.IDColName,
-                        new string[] { "@min", "@" + this.IDColName }, new object[] { objMin, id });
-                    db.Excute("update [" + this.tbName + "] set [max]=@max where [" + this.IDColName + "] =@" + this.IDColName,
-                        new string[] { "@max", "@" + this.IDColName }, new object[] { objMax, id });
-
-                }
-            }
-            System.Data.DataTable dtblengthtableindex = db.DBTable("select * from [index_3] where [LongTableName]='" + tablelength.Replace("'", "''") + "'");
-            if (dtblengthtableindex.Rows.Count > 1)
-            {
-                string strmods = "";
-                foreach (System.Data.DataRow drlengthtableindex in dtblengthtableindex.Rows)
-                {
-                    strmods += "[" + drlengthtableindex["name"].ToString() + "]";
-                }
-                if (StringOperate.Alert("长度表由以下模型共享，要继续执行吗？" + Environment.NewLine + strmods, "提示",
-                    MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
-                {
-                    return;
-                }
-            }
-            System.Data.DataTable tb = db.DBTable("select distinct [length] from [" + tablelength + "]");
-
-            db.Excute("delete from [" + tablelength + "] where length>0");
-            foreach (System.Data.DataRow drlength in tb.Rows)
-            {
-                object length = drlength["length"];
-                db.Excute("insert into [" + tablelength + "](length) values(@length)", new string[] { "@length" }, new object[] { length });
-            }
-            System.Data.DataTable tblengthtable = db.DBTable("select * from [" + tablelength + "]");
-            if (tblengthtable.Columns.Contains("display"))
-            {
-                db.Excute("update [" + tablelength + "] set [display]=true");
-            }
-            if (tblengthtable.Columns.Contains("d"))
-            {
-                db.Excute("alter table [" + tablelength + "] drop column [d]");
-            }
-            if (tblengthtable.Columns.Contains("b"))
-            {
-                db.Excute("alter table [" + tablelength + "] drop column [b]");
-            }
-            if (tblengthtable.Columns.Contains("weight"))
-            {
-                db.Excute("alter table [" + tablelength + "] drop column [weight]");
-            }
-
-            Refresh2();
-        }
-
 
         
+
+
+        #endregion
+
+        internal System.Windows.Forms.DataGridView dgvMain;
+        private System.Windows.Forms.ToolStripButton toolAddRow;
+        private System.Windows.Forms.ToolStripButton toolAddCol;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripTextBox toolTxtColName;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
+        private System.Windows.Forms.ToolStripComboBox toolcmbTypeList;
+        internal System.Windows.Forms.ToolStrip toolStripMgr;
+        internal System.Windows.Forms.ToolStrip toolStripMD;
+        private System.Windows.Forms.ToolStripButton toolbtnLoadTables;
+        private System.Windows.Forms.ToolStripComboBox toolcmb1;
+        private System.Windows.Forms.ToolStripTextBox tooltxtSql;
+        private System.Windows.Forms.ToolStripButton toolExcuteSql;
+        private System.Windows.Forms.ToolStripButton btnLoadTable;
+        private System.Windows.Forms.ToolStripButton btnSaveTable;
+        private System.Windows.Forms.ToolStripButton toolAddID20Col;
+        private System.Windows.Forms.ContextMenuStrip contextMenu1;
+        private System.Windows.Forms.ToolStripMenuItem 设此列为主键ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolRefresh;
+        private System.Windows.Forms.ToolStripButton toolStripButton3;
+        private System.Windows.Forms.ToolStripButton toolExcuteTxtSql;
+        private System.Windows.Forms.ToolStripMenuItem 新建行ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
+        private System.Windows.Forms.ToolStripMenuItem toolDeleteRow;
+        private System.Windows.Forms.ToolStripMenuItem toolDeleteCol;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
+        private System.Windows.Forms.ToolStripButton toolCreateMinMax;
+        private System.Windows.Forms.ToolStripMenuItem 列值替换工具ToolStripMenuItem;
+
+
+
+
+
+
+
 
     }
 }

@@ -47,8 +47,8 @@ namespace Interop.Office.Core
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.btnSaveTable = new System.Windows.Forms.ToolStripButton();
             this.btnLoadTable = new System.Windows.Forms.ToolStripButton();
-            this.toolRefresh = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripButton3 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolRefresh = new System.Windows.Forms.ToolStripButton();
             this.toolExcuteTxtSql = new System.Windows.Forms.ToolStripButton();
             this.toolStripMD = new System.Windows.Forms.ToolStrip();
             this.toolbtnLoadTables = new System.Windows.Forms.ToolStripButton();
@@ -96,7 +96,7 @@ namespace Interop.Office.Core
             this.新建行ToolStripMenuItem.Name = "新建行ToolStripMenuItem";
             this.新建行ToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
             this.新建行ToolStripMenuItem.Text = "新建行";
-            this.新建行ToolStripMenuItem.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.新建行ToolStripMenuItem.Click += new System.EventHandler(this.toolAddRow_Click);
             // 
             // toolStripSeparator4
             // 
@@ -109,7 +109,7 @@ namespace Interop.Office.Core
             this.toolDeleteRow.Name = "toolDeleteRow";
             this.toolDeleteRow.Size = new System.Drawing.Size(152, 22);
             this.toolDeleteRow.Text = "删除行";
-            this.toolDeleteRow.Click += new System.EventHandler(this.toolStripButton2_Click);
+            this.toolDeleteRow.Click += new System.EventHandler(this.toolDeleteRow_Click);
             // 
             // toolDeleteCol
             // 
@@ -144,8 +144,8 @@ namespace Interop.Office.Core
             this.toolStripSeparator2,
             this.btnSaveTable,
             this.btnLoadTable,
+            this.toolStripSeparator5,
             this.toolRefresh,
-            this.toolStripButton3,
             this.toolExcuteTxtSql});
             this.toolStripMgr.Location = new System.Drawing.Point(0, 25);
             this.toolStripMgr.Name = "toolStripMgr";
@@ -160,7 +160,7 @@ namespace Interop.Office.Core
             this.toolAddRow.Name = "toolAddRow";
             this.toolAddRow.Size = new System.Drawing.Size(64, 22);
             this.toolAddRow.Text = "新建行";
-            this.toolAddRow.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.toolAddRow.Click += new System.EventHandler(this.toolAddRow_Click);
             // 
             // toolStripSeparator1
             // 
@@ -231,19 +231,19 @@ namespace Interop.Office.Core
             this.btnLoadTable.Text = "还原表";
             this.btnLoadTable.Click += new System.EventHandler(this.btnLoadTable_Click);
             // 
+            // toolStripSeparator5
+            // 
+            this.toolStripSeparator5.Name = "toolStripSeparator5";
+            this.toolStripSeparator5.Size = new System.Drawing.Size(6, 25);
+            // 
             // toolRefresh
             // 
+            this.toolRefresh.Image = global::GearDesign.Properties.Resources.refresh;
+            this.toolRefresh.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolRefresh.Name = "toolRefresh";
-            this.toolRefresh.Size = new System.Drawing.Size(6, 25);
-            // 
-            // toolStripButton3
-            // 
-            this.toolStripButton3.Image = global::GearDesign.Properties.Resources.refresh;
-            this.toolStripButton3.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripButton3.Name = "toolStripButton3";
-            this.toolStripButton3.Size = new System.Drawing.Size(52, 22);
-            this.toolStripButton3.Text = "刷新";
-            this.toolStripButton3.Click += new System.EventHandler(this.toolStripButton3_Click);
+            this.toolRefresh.Size = new System.Drawing.Size(52, 22);
+            this.toolRefresh.Text = "刷新";
+            this.toolRefresh.Click += new System.EventHandler(this.toolRefresh_Click);
             // 
             // toolExcuteTxtSql
             // 
@@ -275,7 +275,7 @@ namespace Interop.Office.Core
             this.toolbtnLoadTables.Name = "toolbtnLoadTables";
             this.toolbtnLoadTables.Size = new System.Drawing.Size(88, 22);
             this.toolbtnLoadTables.Text = "加载所有表";
-            this.toolbtnLoadTables.Click += new System.EventHandler(this.toolStripButton1_Click_1);
+            this.toolbtnLoadTables.Click += new System.EventHandler(this.toolbtnLoadTables_Click);
             // 
             // toolcmb1
             // 
@@ -284,7 +284,7 @@ namespace Interop.Office.Core
             this.toolcmb1.IntegralHeight = false;
             this.toolcmb1.Name = "toolcmb1";
             this.toolcmb1.Size = new System.Drawing.Size(121, 25);
-            this.toolcmb1.SelectedIndexChanged += new System.EventHandler(this.toolStripComboBox1_SelectedIndexChanged);
+            this.toolcmb1.SelectedIndexChanged += new System.EventHandler(this.toolcmb1_SelectedIndexChanged);
             // 
             // tooltxtSql
             // 
@@ -299,7 +299,7 @@ namespace Interop.Office.Core
             this.toolExcuteSql.Name = "toolExcuteSql";
             this.toolExcuteSql.Size = new System.Drawing.Size(70, 22);
             this.toolExcuteSql.Text = "执行Sql";
-            this.toolExcuteSql.Click += new System.EventHandler(this.toolStripButton2_Click_1);
+            this.toolExcuteSql.Click += new System.EventHandler(this.toolExcuteSql_Click);
             // 
             // toolCreateMinMax
             // 
@@ -363,8 +363,8 @@ namespace Interop.Office.Core
         private System.Windows.Forms.ToolStripButton toolAddID20Col;
         private System.Windows.Forms.ContextMenuStrip contextMenu1;
         private System.Windows.Forms.ToolStripMenuItem 设此列为主键ToolStripMenuItem;
-        private System.Windows.Forms.ToolStripSeparator toolRefresh;
-        private System.Windows.Forms.ToolStripButton toolStripButton3;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
+        private System.Windows.Forms.ToolStripButton toolRefresh;
         private System.Windows.Forms.ToolStripButton toolExcuteTxtSql;
         private System.Windows.Forms.ToolStripMenuItem 新建行ToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;

@@ -54,7 +54,7 @@ namespace Interop.Office.Core
             }
         }
 
-        private void toolStripButton3_Click(object sender, EventArgs e)
+        private void toolRefresh_Click(object sender, EventArgs e)
         {
             Refresh2();
         }
@@ -183,7 +183,7 @@ namespace Interop.Office.Core
             this.Height = 100 + winm1.getDGVDataAreaHeight(this.dgvMain, 800, 200);
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void toolAddRow_Click(object sender, EventArgs e)
         {
             if(this.dgvMain.DataSource.GetType()!=typeof(System.Data.DataTable))
             {
@@ -375,7 +375,7 @@ namespace Interop.Office.Core
             }
         }
 
-        private void toolStripButton2_Click(object sender, EventArgs e)
+        private void toolDeleteRow_Click(object sender, EventArgs e)
         {
             if (this.dgvMain.SelectedRows.Count <= 0)
             {
@@ -688,7 +688,7 @@ namespace Interop.Office.Core
             return result1;
         }
 
-        private void toolStripButton1_Click_1(object sender, EventArgs e)
+        private void toolbtnLoadTables_Click(object sender, EventArgs e)
         {
             toolcmb1.Items.Clear();
 
@@ -704,7 +704,7 @@ namespace Interop.Office.Core
             this.toolAddCol.Enabled = this.toolDeleteCol.Enabled = true;
         }
 
-        private void toolStripComboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void toolcmb1_SelectedIndexChanged(object sender, EventArgs e)
         {
             string ss = toolcmb1.SelectedItem.ToString();
             this.tbName = ss;
@@ -714,7 +714,7 @@ namespace Interop.Office.Core
             Refresh2();
         }
 
-        private void toolStripButton2_Click_1(object sender, EventArgs e)
+        private void toolExcuteSql_Click(object sender, EventArgs e)
         {
             string newSql = this.tooltxtSql.Text.Replace(" tb ", " " + this.tbName + " ");
             newSql = newSql.Replace(" table ", " " + this.tbName + " ");
@@ -787,7 +787,7 @@ namespace Interop.Office.Core
             return errors;
         }
 
-        private void toolStripButton1_Click_2(object sender, EventArgs e)
+        private void DeleteRepeatedB_Click(object sender, EventArgs e)
         {
 
             string tablename = this.tbName;
@@ -802,7 +802,7 @@ namespace Interop.Office.Core
             }
         }
 
-        private void toolStripButton2_Click_2(object sender, EventArgs e)
+        private void FillBFromLengthTable_Click(object sender, EventArgs e)
         {
             string tablename = this.tbName;
 

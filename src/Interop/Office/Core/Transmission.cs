@@ -5,7 +5,7 @@ namespace Interop.Office.Core
 {
     class Transmission
     {
-        private aDeFine zzadefine;
+        private aDeFine m_aDefine;
         internal gear G1 = new gear();
         internal gear G2 = new gear();
         internal bool bPlanet = false;
@@ -17,7 +17,7 @@ namespace Interop.Office.Core
         internal byte xType = 1;
         internal byte LoadType = 1;
         internal double P1 = 1;
-        private float m_E = (float)0.97d;
+        private float m_E = 0.97f;
         internal double N1 = 1000;
         internal string Dd = "L";
         internal string Du = "F";
@@ -36,7 +36,7 @@ namespace Interop.Office.Core
         internal double Zw1 = 1;
         internal double Zw2 = 1;
         internal double Ysg1Rg = 0.4f;
-        internal double Ysg2rg = 0.4f;
+        internal double Ysg2Rg = 0.4f;
         internal double Yx1 = 1;
         internal double Yx2 = 1;
         internal double Ynt1 = 1;
@@ -85,11 +85,11 @@ namespace Interop.Office.Core
         {
             get
             {
-                if (zzadefine == null)
+                if (m_aDefine == null)
                 {
-                    zzadefine = new aDeFine();
+                    m_aDefine = new aDeFine();
                 }
-                return zzadefine;
+                return m_aDefine;
             }
         }
         /// <summary>
@@ -100,7 +100,7 @@ namespace Interop.Office.Core
             get { return G1.alf * 180 / Math.PI; }
             set
             {
-                G1.alf = (G2.alf = value * Math.PI / 180);
+                G1.alf = G2.alf = value * Math.PI / 180;
             }
         }
         /// <summary>
@@ -111,7 +111,7 @@ namespace Interop.Office.Core
             get { return G1.beta * 180 / Math.PI; }
             set
             {
-                G1.beta = (G2.beta = value * Math.PI / 180);
+                G1.beta = G2.beta = value * Math.PI / 180;
             }
         }
         /// <summary>
@@ -157,8 +157,8 @@ namespace Interop.Office.Core
             }
             set
             {
-                if (!(value == 0))
-                    G1.hax = (G2.hax = value);
+                if (value != 0)
+                    G1.hax = G2.hax = value;
             }
         }
         /// <summary>
@@ -169,7 +169,7 @@ namespace Interop.Office.Core
             get { return Math.Round((G1.pfp), 6); }
             set
             {
-                if (!(value == 0))
+                if (value != 0)
                 {
                     G1.pfp = value;
                     if (Type)
@@ -182,8 +182,8 @@ namespace Interop.Office.Core
             get { return G1.cx; }
             set
             {
-                if (!(value == 0))
-                    G1.cx = (G2.cx = value);
+                if (value != 0)
+                    G1.cx = G2.cx = value;
             }
         }
         /// <summary>
@@ -197,7 +197,7 @@ namespace Interop.Office.Core
             }
             set
             {
-                if (!(value == 0))
+                if (value != 0)
                 {
                     G1.m = value;
                     G2.m = value;
@@ -215,7 +215,7 @@ namespace Interop.Office.Core
             }
             set
             {
-                if (!(value == 0))
+                if (value != 0)
                 {
                     G1.z = (float)Math.Round(value);
                 }
@@ -232,7 +232,7 @@ namespace Interop.Office.Core
             }
             set
             {
-                if (!(value == 0))
+                if (value != 0)
                     G2.z = (float)Math.Round(value);
             }
         }
@@ -261,7 +261,7 @@ namespace Interop.Office.Core
             }
             set
             {
-                if (!(value == 0))
+                if (value != 0)
                     G1.Width = value / 1000;
             }
         }
@@ -276,7 +276,7 @@ namespace Interop.Office.Core
             }
             set
             {
-                if (!(value == 0))
+                if (value != 0)
                     G2.Width = value / 1000;
             }
         }
@@ -760,7 +760,7 @@ namespace Interop.Office.Core
         {
             get
             {
-                return Convert.ToSingle((m_ha0) - G2.Zv * Math.Pow(Math.Sin(Convert.ToDouble(G1.alf)), 2) / 2);
+                return Convert.ToSingle((m_ha0) - G2.Zv * Math.Pow(Math.Sin(G1.alf), 2) / 2);
 
             }
         }
@@ -911,16 +911,16 @@ namespace Interop.Office.Core
         {
             get
             {
-                float X = 0;
+                float fn = 0;
                 try
                 {
-                    X = (float)(Ft / (Math.Cos(Awt) * Math.Cos(G1.beta)));
+                    fn = (float)(Ft / (Math.Cos(Awt) * Math.Cos(G1.beta)));
                 }
                 catch (Exception ex)
                 {
                     StringOperate.Alert(ex.Message);
                 }
-                return (float)(Math.Round(X, 3));
+                return (float)Math.Round(fn, 3);
             }
         }
         /// <summary>
@@ -951,7 +951,7 @@ namespace Interop.Office.Core
             }
             set
             {
-                G1.T1 = (G2.T1 = value);
+                G1.T1 = G2.T1 = value;
             }
         }
         /// <summary>
@@ -979,7 +979,7 @@ namespace Interop.Office.Core
             }
             set
             {
-                G1.T3 = (G2.T3 = value);
+                G1.T3 = G2.T3 = value;
             }
         }
         /// <summary>
@@ -1457,7 +1457,7 @@ namespace Interop.Office.Core
         {
             get
             {
-                double X = 0;
+                double result = 0;
                 try
                 {
                     if (B == 0)
@@ -1472,13 +1472,13 @@ namespace Interop.Office.Core
                         }
                         else
                         {
-                            X = Math.Sqrt(1 / Ea);
+                            result = Math.Sqrt(1 / Ea);
                         }
                     }
                 }
                 catch
                 { }
-                return X;
+                return result;
             }
         }
         /// <summary>
@@ -1716,32 +1716,32 @@ namespace Interop.Office.Core
             try
             {
                 float f = Convert.ToSingle(G1.sFpt.Replace("±", "")) * 1000;
-                double Q11c1 = -0.5048 * Math.Log(Z1) - 1.144 * Math.Log(M) + 2.852 * Math.Log(f) + 3.32f;
+                double Qv1 = -0.5048 * Math.Log(Z1) - 1.144 * Math.Log(M) + 2.852 * Math.Log(f) + 3.32f;
                 f = Convert.ToSingle(G2.sFpt.Replace("±", "")) * 1000;
-                double Q21c1 = -0.5048 * Math.Log(Z2) - 1.144 * Math.Log(M) + 2.852 * Math.Log(f) + 3.32f;
-                Q11c1 = Math.Max(Q11c1, Q21c1);
-                Q11c1 = Math.Round(Q11c1);
-                double Q11c11 = 0.25 * Math.Pow(Q11c1 - 5, 0.667);
-                double m_A = 50 + 56 * (1 - Q11c11);
-                Kv = Math.Pow((m_A / (m_A + Math.Sqrt(200 * v))), -Q11c11);
+                double Qv2 = -0.5048 * Math.Log(Z2) - 1.144 * Math.Log(M) + 2.852 * Math.Log(f) + 3.32f;
+                Qv1 = Math.Max(Qv1, Qv2);
+                Qv1 = Math.Round(Qv1);
+                double m_B = 0.25 * Math.Pow(Qv1 - 5, 0.667);
+                double m_A = 50 + 56 * (1 - m_B);
+                Kv = Math.Pow((m_A / (m_A + Math.Sqrt(200 * v))), -m_B);
                 Kv = Math.Round(Kv, 4);
                 kFv = Kv;
                 CalYf1();
                 CalYf2();
                 Yb = 1.0 - Eb * B / 120;
-                double flagbackx1 = 1.0f - 0.25 * Eb;
-                if (Yb < flagbackx1)
-                    Yb = flagbackx1;
+                double YbMin = 1.0f - 0.25 * Eb;
+                if (Yb < YbMin)
+                    Yb = YbMin;
                 if (Yb < 0.75f)
                     Yb = 0.75f;
                 Ys1 = (1.2 + 0.13 * L1) * Math.Pow(qs1, 1.0 / (1.21 + 2.3 / L1));
                 Ys2 = (1.2 + 0.13 * L2) * Math.Pow(qs2, 1.0 / (1.21 + 2.3 / L2));
-                double ks1c = (1.2 + 0.13 * La1) * Math.Pow(qs1, 1.0 / (1.21 + 2.3 / La1));
-                double ks2c = (1.2 + 0.13 * La2) * Math.Pow(qs2, 1.0 / (1.21 + 2.3 / La2));
+                double Ysa1 = (1.2 + 0.13 * La1) * Math.Pow(qs1, 1.0 / (1.21 + 2.3 / La1));
+                double Ysa2 = (1.2 + 0.13 * La2) * Math.Pow(qs2, 1.0 / (1.21 + 2.3 / La2));
 
                 //应力集中系数
                 Ysg1 = 1.3 * Ys1 / (1.3 - 0.6 * Math.Sqrt(Ysg1Tg / (Ysg1Rg)));
-                Ysg2 = 1.3 * Ys2 / (1.3 - 0.6 * Math.Sqrt(Ysg2Tg / (Ysg2rg)));
+                Ysg2 = 1.3 * Ys2 / (1.3 - 0.6 * Math.Sqrt(Ysg2Tg / (Ysg2Rg)));
                 Yeps = 0.25 + 0.75 / (Ea / Math.Pow(Math.Cos(G1.Bb), 2));
                 CalSH();
                 double m_BXa1 = G1.Width / G1.H;
@@ -1753,8 +1753,8 @@ namespace Interop.Office.Core
                 Ynt2 = Ynt21;
                 if (Ea < 2 && Ea >= 0)
                 {
-                    Sf1 = aDeFine.gMat1.Flimt * 2 * Yd1 * Yr1 * Yx1 * Ynt1 / (Yfa1 * Yeps * Yb * ks1c * Ft * KF * Math.Pow(Khb, m_BXa1) / (Bw * M));
-                    Sf2 = aDeFine.gMat2.Flimt * 2 * Yd2 * Yr2 * Yx2 * Ynt2 / (Yfa2 * Yeps * Yb * ks2c * Ft * KF * Math.Pow(Khb, m_BXa2) / (Bw * M));
+                    Sf1 = aDeFine.gMat1.Flimt * 2 * Yd1 * Yr1 * Yx1 * Ynt1 / (Yfa1 * Yeps * Yb * Ysa1 * Ft * KF * Math.Pow(Khb, m_BXa1) / (Bw * M));
+                    Sf2 = aDeFine.gMat2.Flimt * 2 * Yd2 * Yr2 * Yx2 * Ynt2 / (Yfa2 * Yeps * Yb * Ysa2 * Ft * KF * Math.Pow(Khb, m_BXa2) / (Bw * M));
 
                 }
                 else

@@ -13,7 +13,7 @@ namespace Interop.Office.Core
 {
     class gear
     {
-        private aDeFine  zzadefine;
+        private aDeFine  m_aDefine;
      
         /// <summary>
         /// Creates the aDeFine helper on first use and reuses it afterwards.
@@ -22,11 +22,11 @@ namespace Interop.Office.Core
         {
             get
             {
-                if (zzadefine == null)
+                if (m_aDefine == null)
                 {
-                    zzadefine = new aDeFine();
+                    m_aDefine = new aDeFine();
                 }
-                return zzadefine;
+                return m_aDefine;
             }
         }
         /// <summary>
@@ -48,7 +48,7 @@ namespace Interop.Office.Core
         {
             // With cx of 0.25 and alf of 20°, 0.25 / (1 − 0.34202) = 0.37995. Rounded to two
             // places this gives 0.38, the same as the default pfp.
-            pfp=pfp = System.Math.Round((cx / (1 - System.Math.Sin(alf))), (2));
+            pfp = System.Math.Round(cx / (1 - System.Math.Sin(alf)), 2);
         }
         double  m_Du;
         internal double  Du
@@ -151,7 +151,7 @@ namespace Interop.Office.Core
 
                 // Half of Pt plus the shift term 2x·tan(alf_t)·m/cos(beta), scaled by 1/1000. With
                 // x of 0, m of 2 and beta of 0 the result is 0.0031416.
-                return ((90.0 / 180.0) * 3.141592653589793 + 2 * x * System.Math.Tan(alf_t)) * m / System.Math.Cos(beta) / 1000;
+                return (System.Math.PI / 2 + 2 * x * System.Math.Tan(alf_t)) * m / System.Math.Cos(beta) / 1000;
             }
         }
         internal double  P
@@ -161,7 +161,7 @@ namespace Interop.Office.Core
 
                 // Computes π·m/1000, which is 0.0062832 for m of 2. Pt and Ptb build on this
                 // value.
-                return 3.141592653589793 * m / 1000;
+                return System.Math.PI * m / 1000;
             }
         }
         internal double  Pt
@@ -187,7 +187,7 @@ namespace Interop.Office.Core
 
                 // Pt minus St on the same 1/1000 scale, so St + Stc always equals
                 // m·π/cos(beta)/1000.
-                return (m * 3.141592653589793 / System.Math.Cos(beta) - (90.0 / 180.0 * 3.141592653589793 + 2 * x * System.Math.Tan(alf_t)) * m / System.Math.Cos(beta)) / 1000;
+                return (m * System.Math.PI / System.Math.Cos(beta) - (System.Math.PI / 2 + 2 * x * System.Math.Tan(alf_t)) * m / System.Math.Cos(beta)) / 1000;
             }
         }
         internal double  Mt
@@ -245,7 +245,7 @@ namespace Interop.Office.Core
 
                 // Together with m_W2 this forms W before the multiplication by m. It reads k, so W
                 // depends on the rounded count.
-                return System.Math.Cos(alf) * (3.141592653589793 * (k - 0.5) + zw * aDefine.Inv(alf));
+                return System.Math.Cos(alf) * (System.Math.PI * (k - 0.5) + zw * aDefine.Inv(alf));
             }
         }
         private double  m_W2
@@ -265,7 +265,7 @@ namespace Interop.Office.Core
                 double b = System.Math.Pow(System.Math.Cos(alf), 2);
                 // The expression is rounded to the nearest integer and narrowed to a byte. Both
                 // m_W1 and Fpk read it.
-                return (byte)System.Math.Round(zw * (System.Math.Sqrt(a - b) / System.Math.Cos(alf) - 2 * x * System.Math.Tan(alf) / zw - aDefine.Inv(alf)) / 3.141592653589793 + 0.5);
+                return (byte)System.Math.Round(zw * (System.Math.Sqrt(a - b) / System.Math.Cos(alf) - 2 * x * System.Math.Tan(alf) / zw - aDefine.Inv(alf)) / System.Math.PI + 0.5);
             }
         }
         
@@ -295,14 +295,12 @@ namespace Interop.Office.Core
             get
             {
 
-                double a=System.Math.Pow(System.Math.Cos(alf), 2);
-
                 // Computes m(π·cos²alf/2 ± x·sin 2alf)/1000, + for an external gear. With m of 2, x of 0 and 20°, this
                 // gives 2 × 1.38704 / 1000 = 0.002774.
                 if (bOutGear == true)
-                    return (m * (3.141592653589793 * System.Math.Pow(System.Math.Cos(alf), 2) / 2 + x * System.Math.Sin(2 * alf))) / 1000;
+                    return (m * (System.Math.PI * System.Math.Pow(System.Math.Cos(alf), 2) / 2 + x * System.Math.Sin(2 * alf))) / 1000;
                 else
-                    return (m * (3.141592653589793 * System.Math.Pow(System.Math.Cos(alf), 2) / 2 - x * System.Math.Sin(2 * alf))) / 1000;
+                    return (m * (System.Math.PI * System.Math.Pow(System.Math.Cos(alf), 2) / 2 - x * System.Math.Sin(2 * alf))) / 1000;
             }
         }
         /// <summary>
@@ -317,15 +315,15 @@ namespace Interop.Office.Core
 
                 // Ha is multiplied by 1000 to match m, so the result is unscaled.
                 if (bOutGear == true)
-                    return (Ha * 1000 - m * (3.141592653589793 * System.Math.Sin(alf * 2) / 8 + x * System.Math.Pow(System.Math.Sin(alf), 2)));
+                    return (Ha * 1000 - m * (System.Math.PI * System.Math.Sin(alf * 2) / 8 + x * System.Math.Pow(System.Math.Sin(alf), 2)));
                 else
                 {
                     // For internal gears, m_temp first holds an angle built from z, alf_t, Aat and
                     // x. It then becomes Da/2·(1 − cos of that angle), which is added to the
                     // result.
-                    m_temp = 3.141592653589793 / (2 * z) - aDefine.Inv(alf_t) + aDefine.Inv(Aat) - 2 * x * System.Math.Tan(alf_t) / z;
+                    m_temp = System.Math.PI / (2 * z) - aDefine.Inv(alf_t) + aDefine.Inv(Aat) - 2 * x * System.Math.Tan(alf_t) / z;
                     m_temp = Da / 2 * (1 - System.Math.Cos(m_temp));
-                    return (Ha * 1000 - m * (3.141592653589793 * System.Math.Sin(alf * 2) / 8 - x * System.Math.Pow(System.Math.Sin(alf), 2)) + m_temp);
+                    return (Ha * 1000 - m * (System.Math.PI * System.Math.Sin(alf * 2) / 8 - x * System.Math.Pow(System.Math.Sin(alf), 2)) + m_temp);
                 }
             }
         }
@@ -370,8 +368,8 @@ namespace Interop.Office.Core
                 // The two aDefine.Inv terms change sign between external and internal gears. Syt
                 // feeds yyt, which in turn feeds Dm.
                 if (bOutGear == true)
-                    return (Dy1 * (m / System.Math.Cos(beta) * (90.0 / 180.0 * 3.141592653589793 + 2 * System.Math.Tan(alf) * x) / (Dn * 1000) + aDefine.Inv(alf_t, false) - aDefine.Inv(Ayt)));
-                return (Dy1 * (m / System.Math.Cos(beta) * (90.0 / 180.0 * 3.141592653589793 + 2 * System.Math.Tan(alf) * x) / (Dn * 1000) - aDefine.Inv(alf_t, false) + aDefine.Inv(Ayt)));
+                    return (Dy1 * (m / System.Math.Cos(beta) * (System.Math.PI / 2 + 2 * System.Math.Tan(alf) * x) / (Dn * 1000) + aDefine.Inv(alf_t, false) - aDefine.Inv(Ayt)));
+                return (Dy1 * (m / System.Math.Cos(beta) * (System.Math.PI / 2 + 2 * System.Math.Tan(alf) * x) / (Dn * 1000) - aDefine.Inv(alf_t, false) + aDefine.Inv(Ayt)));
             }
         }
         private double  yyt
@@ -380,7 +378,7 @@ namespace Interop.Office.Core
             {
 
                 // π/z minus the angle Syt/Dy1. Dm uses this value together with Ayt.
-                return (3.141592653589793 / z - Syt / Dy1);
+                return (System.Math.PI / z - Syt / Dy1);
             }
         }
         private double  Amt
@@ -391,9 +389,9 @@ namespace Interop.Office.Core
                 {
                     // Passes a value through aDefine.Ainv that includes m_dm, so the cached value
                     // of Dm must be current.
-                    return aDefine.Ainv(aDefine.Inv(alf_t) + m_dm / (m * z * System.Math.Cos(alf)) - 3.141592653589793 / (2 * z) + 2 * x * System.Math.Tan(alf) / z);
+                    return aDefine.Ainv(aDefine.Inv(alf_t) + m_dm / (m * z * System.Math.Cos(alf)) - System.Math.PI / (2 * z) + 2 * x * System.Math.Tan(alf) / z);
                 }
-                return aDefine.Ainv(aDefine.Inv(alf_t) - m_dm / (m * z * System.Math.Cos(alf)) + 3.141592653589793 / (2 * z) + 2 * x * System.Math.Tan(alf) / z);
+                return aDefine.Ainv(aDefine.Inv(alf_t) - m_dm / (m * z * System.Math.Cos(alf)) + System.Math.PI / (2 * z) + 2 * x * System.Math.Tan(alf) / z);
             }
         }
 
@@ -407,13 +405,13 @@ namespace Interop.Office.Core
                     // factor cos(π/34) = 0.99573. Eighteen teeth give 0 and use the even formula.
                     if (System.Math.IEEERemainder(z, 2) == 0)
                         return (Mt * z * System.Math.Cos(alf_t) / System.Math.Cos(Amt) + m_dm);
-                    return (Mt * z * System.Math.Cos(alf_t) / System.Math.Cos(Amt) * System.Math.Cos(3.141592653589793 / (2 * z)) + m_dm);
+                    return (Mt * z * System.Math.Cos(alf_t) / System.Math.Cos(Amt) * System.Math.Cos(System.Math.PI / (2 * z)) + m_dm);
                 }
                 else
                 {
                     if (System.Math.IEEERemainder(z, 2) == 0)
                         return (Mt * z * System.Math.Cos(alf_t) / System.Math.Cos(Amt) - m_dm);
-                    return (Mt * z * System.Math.Cos(alf_t) / System.Math.Cos(Amt) * System.Math.Cos(3.141592653589793 / (2 * z)) - m_dm);
+                    return (Mt * z * System.Math.Cos(alf_t) / System.Math.Cos(Amt) * System.Math.Cos(System.Math.PI / (2 * z)) - m_dm);
                 }
             }
         }

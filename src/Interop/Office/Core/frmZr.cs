@@ -6,7 +6,6 @@
  * the dialog through their DialogResult, and the caller reads the fields afterwards.
  */
 using System;
-using Interop.Office.Core;
 using System.Windows.Forms;
 
 namespace Interop.Office.Core
@@ -51,7 +50,7 @@ namespace Interop.Office.Core
             }
           
            
-           Interop.Office.Core.StringOperate.Big5Convert(this.FindForm ()) ;
+           StringOperate.Big5Convert(this) ;
         }
 
        
@@ -62,7 +61,7 @@ namespace Interop.Office.Core
             // All four buttons share this handler, and each switch fires it twice, once for the
             // button losing its check. The early return skips that call.
             RadioButton sz = (RadioButton)sender;
-            if (!(sz.Checked)) return;
+            if (!sz.Checked) return;
 
 
             //赋值
@@ -81,13 +80,13 @@ namespace Interop.Office.Core
                 }
                 else if (radioZr3.Checked == true)
                 {
-                    Zr = 1f;
+                    Zr = 1;
                     ZrId = 3;
                 }
                 else
                 {
                     // Reached only for radioZr4, because the other three buttons are tested first.
-                    Zr = 1f;
+                    Zr = 1;
                     ZrId = 4;
 
                 }

@@ -45,7 +45,6 @@ namespace Interop.Office.Core
 			set
 			{
 				ConnectionString = value;
-				cn = new SQLiteConnection(value);
 			}
 			get
 			{
@@ -351,10 +350,10 @@ namespace Interop.Office.Core
             }
             System.IO.FileStream fileStream = new System.IO.FileStream(FilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             byte[] bFile;
-            int num = 0;
+            int offset = 0;
             if (Add)
             {
-                num = 10;
+                offset = 10;
                 bFile = new byte[fileStream.Length + 10];//添加文件数据标志
                 bFile[0] = bFile[1] = bFile[2] = 3;//隐藏的数据标记
                 bFile[3] = bFile[4] = bFile[5] = 6;//隐藏的数据标记
@@ -366,7 +365,7 @@ namespace Interop.Office.Core
             {
                 bFile = new byte[fileStream.Length ];
             }
-            fileStream.Read(bFile, num, (int)fileStream.Length);
+            fileStream.Read(bFile, offset, (int)fileStream.Length);
             fileStream.Dispose();
            
             return Excute(SqlString, new string[] { ParamName }, new object[] { bFile });//按数组
